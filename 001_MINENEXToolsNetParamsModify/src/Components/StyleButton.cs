@@ -1,0 +1,56 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace MINENEX.Tools.NetParamsModify.Components
+{
+    /// <summary>
+    /// Flat button with a blue background that turns orange on hover and press. Designer values
+    /// assigned after construction override these.
+    /// </summary>
+    public class StyleButton : Button
+    {
+        #region 组件
+        private System.ComponentModel.IContainer components;
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+        }
+        #endregion
+
+        public StyleButton()
+        {
+            InitializeComponent();
+            InitializeOtherComponent();
+        }
+
+        public StyleButton(System.ComponentModel.IContainer container)
+        {
+            // The container then owns the button and disposes it along with the form's components.
+            // A null container throws here.
+            container.Add(this);
+
+            InitializeComponent();
+            InitializeOtherComponent();
+        }
+
+        private void InitializeOtherComponent()
+        {
+            this.DoubleBuffered = true;
+
+            this.BackColor = Color.FromArgb(43, 87, 154);
+            this.ForeColor = Color.White;
+            this.FlatStyle = FlatStyle.Flat;
+            this.FlatAppearance.MouseDownBackColor = Color.DarkOrange;
+            this.FlatAppearance.MouseOverBackColor = Color.DarkOrange;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace MINENEX.Window.Forms
+{
+    /// <summary>
+    /// Message kinds; None is zero, the default.
+    /// </summary>
+    public enum MsgType
+    {
+        None,
+        Info,
+        Warn,
+        Error
+    }
+}

@@ -1,0 +1,9 @@
+namespace TordeRix.IO
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class MyExcel
+    {
+    }
+}

@@ -174,7 +174,7 @@ namespace TordeRix.IO
                 {
                     try
                     {
-                        info.CopyTo(String.Format("{0}\\{1}", destDir, info.Name), true);
+                        info.CopyTo(string.Format("{0}\\{1}", destDir, info.Name), true);
                     }
                     catch
                     {
@@ -191,7 +191,7 @@ namespace TordeRix.IO
                 {
                     try
                     {
-                        subDir = String.Format("{0}\\{1}", destDir, info.Name);
+                        subDir = string.Format("{0}\\{1}", destDir, info.Name);
                         if (!Directory.Exists(subDir))
                         {
                             Directory.CreateDirectory(subDir);

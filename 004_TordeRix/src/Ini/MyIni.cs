@@ -39,7 +39,7 @@ namespace TordeRix.Ini
 
         [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileInt")]
         static extern int GetPrivateProfileInt(
-        String section,
+        string section,
         string key,
         int defaultvalue,
         string filename 
@@ -47,9 +47,9 @@ namespace TordeRix.Ini
 
         [DllImport("kernel32.dll", EntryPoint = "GetPrivateProfileString")]
         static extern int GetPrivateProfileString(
-               String section,
-               String key,
-               String defaultvalue,
+               string section,
+               string key,
+               string defaultvalue,
                StringBuilder buffer,
                uint size,
                string filename

@@ -10,7 +10,7 @@ namespace TordeRix.String
     /// Failure paths return null, or "" for NormalizeIPv6, instead of throwing. Malformed hex still
     /// throws from the Convert calls.
     /// </summary>
-    public class MyString
+    public static class MyString
     {
         /// <summary>
         /// 合并为IPV4字符串
@@ -143,7 +143,7 @@ namespace TordeRix.String
         /// <summary>
         /// 十六进制字符串转Byte[]
         /// </summary>
-        public static byte[] HexStringToByteArray(string hexString)
+        public static byte[] HexStringToByteArray(this string hexString)
         {
             if (string.IsNullOrEmpty(hexString))
             {
@@ -172,7 +172,7 @@ namespace TordeRix.String
         /// <summary>
         /// ByteArray转十六进制字符串
         /// </summary>
-        public static string ByteArrayToHexString(byte[] byteArray)
+        public static string ByteArrayToHexString(this byte[] byteArray)
         {
             string str = "";
             for (int i = 0; i < byteArray.Length; i++)

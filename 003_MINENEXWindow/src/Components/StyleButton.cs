@@ -1,7 +1,7 @@
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace MINENEX.Tools.NetParamsModify.Components
+namespace MINENEX.Window.Components
 {
     /// <summary>
     /// Flat button with a blue background that turns orange on hover and press. Designer values

@@ -1,0 +1,6 @@
+# 运行环境（由 run.sh 与 tests/run.sh 引入）：替身程序与替身库优先，反斜杠路径由 MONO_IOMAP 处理。
+STUBS_DIR="$(cd "$(dirname "${BASH_SOURCE[0]}")" && pwd)"
+export PATH="$STUBS_DIR:$PATH"
+export LD_LIBRARY_PATH="$STUBS_DIR${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
+export MONO_IOMAP=all
+export MINENEX_STUB_LOG="${MINENEX_STUB_LOG:-${TMPDIR:-/tmp}/minenex-stubs.log}"

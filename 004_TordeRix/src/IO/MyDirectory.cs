@@ -89,13 +89,10 @@ namespace TordeRix.IO
             return Directory.GetFiles(_dirname, searchPattern);
         }
 
-        /// <summary>
-        /// The filter argument is not applied. All files are returned.
-        /// </summary>
         public FileInfo[] GetFileInfos(string filter)
         {
             DirectoryInfo dirInfo = new DirectoryInfo(_dirname);
-            return dirInfo.GetFiles();
+            return dirInfo.GetFiles(filter);
         }
 
         public static bool CreateDirectory(string dir)

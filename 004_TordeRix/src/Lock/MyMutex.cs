@@ -30,10 +30,6 @@ namespace TordeRix.Lock
             {
                 return false;
             }
-            finally
-            {
-                this.Release();
-            }
         }
 
         public bool Wait(int millionseconds)
@@ -46,10 +42,6 @@ namespace TordeRix.Lock
             {
                 return false;
             }
-            finally
-            {
-                this.Release();
-            }
         }
 
         public bool Wait(int millionseconds, bool exitContext)
@@ -61,10 +53,6 @@ namespace TordeRix.Lock
             catch
             {
                 return false;
-            }
-            finally
-            {
-                this.Release();
             }
         }
 

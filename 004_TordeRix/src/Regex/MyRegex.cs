@@ -287,7 +287,7 @@ namespace TordeRix.Regex
             }
             else if (1 == type)
             {
-                String.MyString.NormalizeIPv6(ipcontent);
+                ipcontent = String.MyString.NormalizeIPv6(ipcontent);
                 ipArray = new byte[16];
                 // 匹配 IPv6
                 strRegex = @"^([\da-fA-F]{1,4}):([\da-fA-F]{1,4}):([\da-fA-F]{1,4}):([\da-fA-F]{1,4}):([\da-fA-F]{1,4}):([\da-fA-F]{1,4}):([\da-fA-F]{1,4}):([\da-fA-F]{1,4})$";
@@ -366,31 +366,54 @@ namespace TordeRix.Regex
             return true;
         }
 
+        /// <summary>
+        /// 匹配域名：以点分隔的至少两段，每段由字母、数字和连字符组成
+        /// </summary>
         public static bool RegexDomain(string domain)
         {
-            return true;
+            string strRegex = @"^[a-zA-Z0-9-]+(\.[a-zA-Z0-9-]+)+$";
+            return RegexString(domain, strRegex);
         }
 
+        /// <summary>
+        /// 匹配电子邮件地址：账号@域名，成功时输出账号与域名
+        /// </summary>
         public static bool RegexEmailAddress(string email, out string account, out string domain)
         {
             account = "";
             domain = "";
+
+            string strRegex = @"^([a-zA-Z0-9_.+-]+)@([^@]+)$";
+            Match match = null;
+            if (!RegexString(email, strRegex, out match))
+                return false;
+
+            if (!RegexDomain(match.Groups[2].Value))
+                return false;
+
+            account = match.Groups[1].Value;
+            domain = match.Groups[2].Value;
             return true;
         }
 
+        /// <summary>
+        /// 匹配手机号码：以1开头的11位数字
+        /// </summary>
         public static bool RegexPhoneNumber(string phoneNumber)
         {
-
-            return true;
+            string strRegex = @"^1[0-9]{10}$";
+            return RegexString(phoneNumber, strRegex);
         }
 
-
+        /// <summary>
+        /// 匹配居民身份证号码
+        /// </summary>
+        /// <param name="idCard"></param>
+        /// <param name="type"> 1: 18位（17位数字加数字或X） | 其他: 15位数字 </param>
         public static bool RegexIdentifiedCard(string idCard, int type = 1)
         {
-
-            return true;
+            string strRegex = (1 == type) ? @"^[0-9]{17}[0-9X]$" : @"^[0-9]{15}$";
+            return RegexString(idCard, strRegex);
         }
-
-
     }
 }

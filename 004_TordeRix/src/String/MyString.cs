@@ -33,9 +33,9 @@ namespace TordeRix.String
         {
             // 判断字符串是否为标准的IPV6字符串
             MatchCollection matches = null;
-            // With no hex-colon pair, only input holding exactly one "::" is accepted, and it
+            // With no hex field, only input holding exactly one "::" is accepted, and it
             // becomes the all-zero address. Everything else gives "".
-            if (!MyRegex.RegexString(ipv6, "(:[\\da-fA-F]+)|([\\da-fA-F]+:)", out matches))
+            if (!MyRegex.RegexString(ipv6, "[\\da-fA-F]+", out matches))
             {
                 if (MyRegex.RegexString(ipv6, "::", out matches))
                 {
@@ -47,7 +47,7 @@ namespace TordeRix.String
                 return "";
             }
 
-            // 得到冒号的数量
+            // 得到16进制字段的数量
             int colonNumber = matches.Count;
             // The input is returned unchanged on this path, so its fields are not zero-padded or
             // upper-cased.

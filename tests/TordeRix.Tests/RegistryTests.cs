@@ -17,6 +17,8 @@ namespace TordeRix.Tests
             MyRegistry.SetValue(full, "地址", "127.0.0.1");
             Assert.Equal("127.0.0.1", MyRegistry.GetValue(full, "地址", null));
             Assert.Equal("无", MyRegistry.GetValue(full, "缺少", "无"));
+            Assert.True(MyRegistry.DeleteRegistryChildValue(full, "地址"));
+            Assert.False(MyRegistry.DeleteRegistryChildValue(full, "地址"));
 
             Assert.True(MyRegistry.DeleteRegistryKey(full));
             Assert.False(MyRegistry.CheckRegisterKeyExist(full));

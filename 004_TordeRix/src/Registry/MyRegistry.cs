@@ -564,7 +564,9 @@ namespace TordeRix.Registry
             if (keyName == null)
                 return false;
 
-            RegistryKey key = GetKey(keyName);
+            // 删除值需要以可写方式打开（GetKey 为只读）
+            RegistryKey rootKey = GetRootKey(keyName);
+            RegistryKey key = (rootKey == null || !keyName.Contains("\\")) ? null : rootKey.OpenSubKey(keyName.Substring(keyName.IndexOf('\\') + 1), true);
             if (key == null)
                 return false;
 

@@ -396,11 +396,11 @@ namespace MINENEX.Window.Forms
         //按钮事件
         private void event_button_click(object sender, EventArgs e)
         {
-            // For YesNo the first two buttons give Yes and No, for other layouts OK and Cancel.
-            // The third button gives Retry only for YesNoRetry.
+            // For YesNo and YesNoRetry the first two buttons give Yes and No, for other layouts OK
+            // and Cancel. The third button gives Retry only for YesNoRetry.
             if (sender == this.button_1)
             {
-                if (this.msgBtn == MsgButton.YesNo)
+                if (this.msgBtn == MsgButton.YesNo || this.msgBtn == MsgButton.YesNoRetry)
                 {
                     this.DialogResult = DialogResult.Yes;
                 }
@@ -411,7 +411,7 @@ namespace MINENEX.Window.Forms
             }
             else if (sender == this.button_2)
             {
-                if (this.msgBtn == MsgButton.YesNo)
+                if (this.msgBtn == MsgButton.YesNo || this.msgBtn == MsgButton.YesNoRetry)
                 {
                     this.DialogResult = DialogResult.No;
                 }

@@ -4,3 +4,4 @@ export PATH="$STUBS_DIR:$PATH"
 export LD_LIBRARY_PATH="$STUBS_DIR${LD_LIBRARY_PATH:+:$LD_LIBRARY_PATH}"
 export MONO_IOMAP=all
 export MINENEX_STUB_LOG="${MINENEX_STUB_LOG:-${TMPDIR:-/tmp}/minenex-stubs.log}"
+export FONTCONFIG_FILE="$STUBS_DIR/fonts.conf"

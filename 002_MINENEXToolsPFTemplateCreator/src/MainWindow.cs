@@ -329,6 +329,19 @@ namespace MINENEX.Tools.PFTemplateCreator
 
             return bAdd;
         }
+
+        private static void OpenFolder(string folder)
+        {
+            // Mono 6.8 的 Process.Start(目录) 找到 xdg-open 后并不启动它而是报错，所以在 Linux 上直接用 xdg-open 打开
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                System.Diagnostics.Process.Start("xdg-open", "\"" + folder + "\"");
+            }
+            else
+            {
+                System.Diagnostics.Process.Start(folder);
+            }
+        }
         #endregion
 
         #region 线程函数
@@ -441,7 +454,7 @@ namespace MINENEX.Tools.PFTemplateCreator
                 {
                     try
                     {
-                        System.Diagnostics.Process.Start(imageDir);
+                        OpenFolder(imageDir);
                     }
                     catch 
                     {
@@ -542,7 +555,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             {
                 try
                 {
-                    System.Diagnostics.Process.Start(strPath);
+                    OpenFolder(strPath);
                 }
                 catch 
                 {
@@ -590,7 +603,7 @@ namespace MINENEX.Tools.PFTemplateCreator
 
         private void comboBox_mainwnd_faceimg_ext_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (-1 == comboBox_mainwnd_name_split.SelectedIndex)
+            if (-1 == comboBox_mainwnd_faceimg_ext.SelectedIndex)
             {
                 return;
             }

@@ -263,7 +263,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             {
                 return "";
             }
-            return intVal.ToString("%00");
+            return intVal.ToString(@"\%00");
         }
 
         /// <summary>

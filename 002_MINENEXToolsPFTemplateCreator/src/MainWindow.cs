@@ -329,19 +329,6 @@ namespace MINENEX.Tools.PFTemplateCreator
 
             return bAdd;
         }
-
-        private static void OpenFolder(string folder)
-        {
-            // Mono 6.8 的 Process.Start(目录) 找到 xdg-open 后并不启动它而是报错，所以在 Linux 上直接用 xdg-open 打开
-            if (Environment.OSVersion.Platform == PlatformID.Unix)
-            {
-                System.Diagnostics.Process.Start("xdg-open", "\"" + folder + "\"");
-            }
-            else
-            {
-                System.Diagnostics.Process.Start(folder);
-            }
-        }
         #endregion
 
         #region 线程函数
@@ -454,7 +441,7 @@ namespace MINENEX.Tools.PFTemplateCreator
                 {
                     try
                     {
-                        OpenFolder(imageDir);
+                        System.Diagnostics.Process.Start("explorer.exe", "\"" + imageDir + "\"");
                     }
                     catch 
                     {
@@ -555,7 +542,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             {
                 try
                 {
-                    OpenFolder(strPath);
+                    System.Diagnostics.Process.Start("explorer.exe", "\"" + strPath + "\"");
                 }
                 catch 
                 {

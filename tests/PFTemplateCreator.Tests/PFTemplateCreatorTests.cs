@@ -215,7 +215,7 @@ namespace PFTemplateCreator.Tests
                 Assert.Contains(skipped, Find<RichTextBox>(main, "richTextBox_info").Text);
                 FileInfo log = new DirectoryInfo(Path.Combine(MyPath.AppPath, "Log")).GetFiles("*.log").OrderBy(f => f.LastWriteTime).Last();
                 Assert.Contains(skipped, File.ReadAllText(log.FullName));
-                Assert.True(Pump(() => File.Exists(StubLog) && File.ReadAllText(StubLog).Contains("xdg-open " + dir + "\n")));
+                Assert.True(Pump(() => File.Exists(StubLog) && File.ReadAllText(StubLog).Contains("explorer.exe " + dir + "\n")));
             }
         }
 
@@ -231,7 +231,7 @@ namespace PFTemplateCreator.Tests
 
                 Assert.Equal("1,,1,张三,男,2000-01-01,1,,2000/01/01-2037/12/31,A/B,,,," + dir + "/张三_A-B.jpg,,,,,,,,,1", File.ReadAllLines(csv)[1]);
                 Thread.Sleep(500);
-                Assert.DoesNotContain("xdg-open " + dir, File.Exists(StubLog) ? File.ReadAllText(StubLog) : "");
+                Assert.DoesNotContain("explorer.exe " + dir, File.Exists(StubLog) ? File.ReadAllText(StubLog) : "");
             }
         }
 

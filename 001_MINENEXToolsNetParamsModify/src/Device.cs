@@ -195,7 +195,7 @@ namespace MINENEX.Tools.NetParamsModify
         }
 
 
-        private EM_UPGRADE_STATUS _upgrade_status = EM_UPGRADE_STATUS.NOT_BEGIN;
+        private EM_UPGRADE_STATUS _upgrade_status = EM_UPGRADE_STATUS.Prepare;
         private ISubWindow _releated_subwindow = null;
         public ISubWindow _RelatedSubWindow
         {

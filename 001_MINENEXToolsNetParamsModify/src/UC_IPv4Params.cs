@@ -173,7 +173,7 @@ namespace MINENEX.Tools.NetParamsModify
         /// </summary>
         public void FocusItem(int index)
         {
-            MyInvoker.InvokeHandler(this, delegate {
+            MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                 if (index == 0)
                 {
                     this.textBox_pswd.Focus();
@@ -198,7 +198,7 @@ namespace MINENEX.Tools.NetParamsModify
                 {
                     this.checkBox_ipv4_dhcp_enable.Focus();
                 }
-            });
+            }));
         }
 
         private void InitializeComponent()
@@ -372,9 +372,9 @@ namespace MINENEX.Tools.NetParamsModify
 
         public void SetBackColor(Color clr)
         {
-            MyInvoker.InvokeHandler(this, delegate {
+            MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                 this.BackColor = clr;
-            });
+            }));
         }
 
         public string DefaultGateway
@@ -385,9 +385,9 @@ namespace MINENEX.Tools.NetParamsModify
             }
             set
             {
-                MyInvoker.InvokeHandler(this, delegate {
+                MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                     this.ipCtrl_ipv4_default_gateway.IPv4 = value;
-                });
+                }));
             }
         }
 
@@ -399,9 +399,9 @@ namespace MINENEX.Tools.NetParamsModify
             }
             set
             {
-                MyInvoker.InvokeHandler(this, delegate {
+                MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                     this.checkBox_ipv4_dhcp_enable.Checked = value;
-                });
+                }));
             }
         }
 
@@ -413,9 +413,9 @@ namespace MINENEX.Tools.NetParamsModify
             }
             set
             {
-                MyInvoker.InvokeHandler(this, delegate {
+                MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                     this.ipCtrl_ipv4_addr.IPv4 = value;
-                });
+                }));
             }
         }
 
@@ -427,9 +427,9 @@ namespace MINENEX.Tools.NetParamsModify
             }
             set
             {
-                MyInvoker.InvokeHandler(this, delegate {
+                MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                     this.textBox_mac.Text = value;
-                });
+                }));
             }
         }
 
@@ -441,9 +441,9 @@ namespace MINENEX.Tools.NetParamsModify
             }
             set
             {
-                MyInvoker.InvokeHandler(this, delegate {
+                MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                     this.textBox_pswd.Text = value;
-                });
+                }));
             }
         }
 
@@ -455,9 +455,9 @@ namespace MINENEX.Tools.NetParamsModify
             }
             set
             {
-                MyInvoker.InvokeHandler(this, delegate {
+                MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(delegate {
                     this.ipCtrl_ipv4_submask.IPv4 = value;
-                });
+                }));
             }
         }
     }

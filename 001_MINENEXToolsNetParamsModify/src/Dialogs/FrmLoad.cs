@@ -164,10 +164,10 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         /// </summary>
         private void InvokeShowLoadInfo(string info)
         {
-            MyInvoker.InvokeHandler(this, obj =>
+            MyInvoker.InvokeHandler(this, new MyParamInvokeHandler(obj =>
             {
                 label_info.Text = obj.ToString();
-            }, info);
+            }), info);
         }
 
         /// <summary>
@@ -176,11 +176,11 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         /// </summary>
         private void InvokeCloseWindow(bool isOk)
         {
-            MyInvoker.InvokeHandler(this, obj =>
+            MyInvoker.InvokeHandler(this, new MyParamInvokeHandler(obj =>
             {
                 DialogResult = (DialogResult)obj;
                 Close();
-            }, isOk ? DialogResult.OK : DialogResult.Cancel);
+            }), isOk ? DialogResult.OK : DialogResult.Cancel);
         }
 
         /// <summary>

@@ -268,10 +268,10 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         {
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmMessage));
-            this.button_ok = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
+            this.button_ok = new MINENEX.Window.Components.StyleButton(this.components);
             this.label_info = new System.Windows.Forms.Label();
             this.picIcon = new System.Windows.Forms.PictureBox();
-            this.button_cancel = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
+            this.button_cancel = new MINENEX.Window.Components.StyleButton(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.picIcon)).BeginInit();
             this.SuspendLayout();
             // 
@@ -328,10 +328,10 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         }
 
         private System.ComponentModel.IContainer components;
-        private MINENEX.Tools.NetParamsModify.Components.StyleButton button_ok;
+        private MINENEX.Window.Components.StyleButton button_ok;
         private System.Windows.Forms.Label label_info;
         private System.Windows.Forms.PictureBox picIcon;
-        private MINENEX.Tools.NetParamsModify.Components.StyleButton button_cancel;
+        private MINENEX.Window.Components.StyleButton button_cancel;
 
         #endregion
     }

@@ -1,6 +1,6 @@
 namespace MINENEX.Tools.NetParamsModify.Dialogs
 {
-    using MINENEX.Tools.NetParamsModify.Components;
+    using MINENEX.Window.Components;
     using MINENEX.Tools.NetParamsModify.IWindows;
     using System;
     using System.ComponentModel;

@@ -16,7 +16,7 @@ using MINENEX.Tools.NetParamsModify.Components;
 using MINENEX.Tools.NetParamsModify.Dialogs;
 using MINENEX.Window;
 using MINENEX.Window.Control;
-using MINENEX.Window.UI;
+using MINENEX.Window.Components;
 
 namespace MINENEX.Tools.NetParamsModify.Windows
 {
@@ -356,8 +356,8 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             this.panel_right = new System.Windows.Forms.Panel();
             this.tabControl_params = new System.Windows.Forms.TabControl();
             this.tabPage_device_activate = new System.Windows.Forms.TabPage();
-            this.styleButton_jh_cancel = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
-            this.styleButton_jh_start = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
+            this.styleButton_jh_cancel = new MINENEX.Window.Components.StyleButton(this.components);
+            this.styleButton_jh_start = new MINENEX.Window.Components.StyleButton(this.components);
             this.groupBox_jh_param = new System.Windows.Forms.GroupBox();
             this.checkBox_jh_pswd1 = new System.Windows.Forms.CheckBox();
             this.checkBox_jh_pswd2 = new System.Windows.Forms.CheckBox();
@@ -370,11 +370,11 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             this.tabPage_net_params = new System.Windows.Forms.TabPage();
             this.ip_params_container = new System.Windows.Forms.FlowLayoutPanel();
             this.panel_right_top = new System.Windows.Forms.Panel();
-            this.styleButton_nm_clear_uc = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
-            this.styleButton_nm_stop_modify = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
-            this.styleButton_nm_start_modify = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
+            this.styleButton_nm_clear_uc = new MINENEX.Window.Components.StyleButton(this.components);
+            this.styleButton_nm_stop_modify = new MINENEX.Window.Components.StyleButton(this.components);
+            this.styleButton_nm_start_modify = new MINENEX.Window.Components.StyleButton(this.components);
             this.groupBox_nm_userparam = new System.Windows.Forms.GroupBox();
-            this.styleButton_nm_same_pswd = new MINENEX.Tools.NetParamsModify.Components.StyleButton(this.components);
+            this.styleButton_nm_same_pswd = new MINENEX.Window.Components.StyleButton(this.components);
             this.label16 = new System.Windows.Forms.Label();
             this.checkBox_nm_pswd = new System.Windows.Forms.CheckBox();
             this.label15 = new System.Windows.Forms.Label();
@@ -678,7 +678,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             // statusStrip
             // 
             resources.ApplyResources(this.statusStrip, "statusStrip");
-            this.statusStrip.BackgroundImage = global::MINENEX.Window.UI.ResImages.bk_clr_1;
+            this.statusStrip.BackgroundImage = global::MINENEX.Tools.NetParamsModify.ResImages.bk_clr_1;
             this.statusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripDropDownButton_option,
             this.toolStripStatusLabel_sp,
@@ -697,7 +697,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             this.toolStripSeparator2,
             this.toolStripMenuItem_refresh_list});
             this.toolStripDropDownButton_option.ForeColor = System.Drawing.Color.White;
-            this.toolStripDropDownButton_option.Image = global::MINENEX.Window.UI.ResImages.camera_white_24_24;
+            this.toolStripDropDownButton_option.Image = global::MINENEX.Tools.NetParamsModify.ResImages.camera_white_24_24;
             this.toolStripDropDownButton_option.Name = "toolStripDropDownButton_option";
             // 
             // toolStripMenuItem_search_count
@@ -892,7 +892,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
         private void EnableWhenActivate(object activate)
         {
             MyInvoker.InvokeHandler(this,
-                () =>
+                new MyWindowInvokeHandler(() =>
                 {
                     // true means busy: the list, options and tabs are locked, and only the cancel
                     // button is enabled.
@@ -901,7 +901,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                     this.toolStripDropDownButton_option.Enabled = !enable;
                     this.tabControl_params.Enabled = !enable;
                     this.styleButton_jh_cancel.Enabled = enable;
-                });
+                }));
         }
 
         private UC_IPv4Params FindIpv4ParamsUC(Device device)
@@ -944,7 +944,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 return;
             }
             MyInvoker.InvokeHandler(this,
-                () =>
+                new MyWindowInvokeHandler(() =>
                 {
                     uc = new UC_IPv4Params();
                     uc.Password = NM_Password;
@@ -960,7 +960,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                     this.ip_params_container.ResumeLayout();
                     this.ip_params_container.PerformLayout();
                     uc.FocusItem(0);
-                });
+                }));
             
         }
 
@@ -972,38 +972,38 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 return;
             }
             MyInvoker.InvokeHandler(this,
-                () =>
+                new MyWindowInvokeHandler(() =>
                 {
                     this.ip_params_container.SuspendLayout();
                     this.ip_params_container.Controls.Remove(uc);
                     this.ip_params_container.ResumeLayout();
                     this.ip_params_container.PerformLayout();
-                });
+                }));
 
         }
 
         private void ClearIpv4ParamsUC()
         {
             MyInvoker.InvokeHandler(this,
-                () =>
+                new MyWindowInvokeHandler(() =>
                 {
                     this.ip_params_container.SuspendLayout();
                     this.ip_params_container.Controls.Clear();
                     this.ip_params_container.ResumeLayout();
                     this.ip_params_container.PerformLayout();
-                });
+                }));
         }
         private void EnableWhenModify(object modify)
         {
             MyInvoker.InvokeHandler(this,
-                () =>
+                new MyWindowInvokeHandler(() =>
                 {
                     bool enable = (bool)modify;
                     this.deviceListView.Enabled = !enable;
                     this.toolStripDropDownButton_option.Enabled = !enable;
                     this.tabControl_params.Enabled = !enable;
                     this.styleButton_nm_stop_modify.Enabled = enable;
-                });
+                }));
         }
         private bool ModifyDevice(UC_IPv4Params ipv4Params)
         {
@@ -1714,19 +1714,19 @@ namespace MINENEX.Tools.NetParamsModify.Windows
 
         public override void ShowNotify(string info, bool bMsgBox = true)
         {
-            MyInvoker.InvokeHandler(this, () =>
+            MyInvoker.InvokeHandler(this, new MyWindowInvokeHandler(() =>
             {
                 label_info.Text = info;
                 if (bMsgBox)
                 {
                     MyMessageBox.Show(info, string15);
                 }
-            });
+            }));
         }
         public void AddInfo(string info)
         {
             MyInvoker.InvokeHandler(this,
-                () =>
+                new MyWindowInvokeHandler(() =>
                 {
                     // Past 2000 lines the log is wiped entirely rather than trimmed. New entries
                     // go at the top.
@@ -1737,7 +1737,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                     string strInfo = string.Format("{0} : {1}",
                         DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), info);
                     listBox_info.Items.Insert(0, strInfo);
-                });
+                }));
 
         }
 

@@ -1,7 +1,5 @@
 using TordeRix;
 using MINENEX.Tools.NetParamsModify.IWindows;
-using MINENEX.Window.Control.Collections;
-using MINENEX.Window.Control.Utils;
 using MINENEX.Window.UI.Docking;
 using System;
 using System.Collections.Generic;

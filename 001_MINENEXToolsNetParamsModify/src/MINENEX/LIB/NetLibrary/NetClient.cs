@@ -17,6 +17,15 @@ namespace MINENEX.LIB.NetLibrary
         /// DllNotFoundException.
         /// </summary>
         public const string dll_name = @".\MyApi\netmanager.dll";
+
+        #region 搜索协议类型
+        public class NET_SEARCH_PROTOCOL_TYPE
+        {
+            public const int PT_UNKNOWN = 0;    // 未知协议
+            public const int PT_DAHUA = 1;      // 可激活的协议
+        }
+        #endregion
+
         #region 固有接口
 
         #region Net_Init 初始化

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using MINENEX.LIB.NetLibrary.v5._0;
 
 namespace MINENEX.LIB.NetLibrary
 {
@@ -30,6 +31,29 @@ namespace MINENEX.LIB.NetLibrary
     #endregion
 
     #region 结构体定义
+    public struct STU_DEVICE_ACTIVATE_INFO
+    {
+        public uint dwSize;                       // 结构体大小
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32)]
+        public char[] szEncType;                  // 加密方式
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16)]
+        public char[] szDeviceIpv4;               // 设备IP
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 40)]
+        public char[] szMac;                      // MAC 地址，XX:XX:XX:XX:XX:XX
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
+        public char[] szPassword;                 // 激活密码
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 256)]
+        public byte[] reserved;                   // 保留字段
+    }
+
+    public struct STU_DEVICE_IP_SEARCH_INFO
+    {
+        public uint dwSize;                       // 结构体大小
+        public int nIpNum;                        // 要搜索的IP个数
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16384)]
+        public char[] szIPs;                      // 要搜索的IP，共256个，每个64字节
+    }
+
     /// <summary>
     /// Field order and every SizeConst define the native layout, so reordering fields or changing a
     /// size shifts every field after it.

@@ -1050,9 +1050,7 @@ namespace MINENEX.Tools.NetParamsModify.Components
                     return;
                 }
                 Device dev = item.Tag as Device;
-                // This re-checks item, not dev, so a row without a Device reaches dev.PingTest
-                // with dev null.
-                if (item == null)
+                if (dev == null)
                 {
                     return;
                 }
@@ -1066,7 +1064,7 @@ namespace MINENEX.Tools.NetParamsModify.Components
                     return;
                 }
                 Device dev = item.Tag as Device;
-                if (item == null)
+                if (dev == null)
                 {
                     return;
                 }

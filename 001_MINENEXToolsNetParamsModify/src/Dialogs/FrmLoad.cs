@@ -160,11 +160,11 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
 
         /// <summary>
         /// loadThreadFunc runs on a worker thread, so label updates are marshalled onto the form's
-        /// thread.
+        /// thread. BeginInvokeHandler drops them once the close button has already closed the splash.
         /// </summary>
         private void InvokeShowLoadInfo(string info)
         {
-            MyInvoker.InvokeHandler(this, new MyParamInvokeHandler(obj =>
+            MyInvoker.BeginInvokeHandler(this, new MyParamInvokeHandler(obj =>
             {
                 label_info.Text = obj.ToString();
             }), info);
@@ -176,7 +176,7 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         /// </summary>
         private void InvokeCloseWindow(bool isOk)
         {
-            MyInvoker.InvokeHandler(this, new MyParamInvokeHandler(obj =>
+            MyInvoker.BeginInvokeHandler(this, new MyParamInvokeHandler(obj =>
             {
                 DialogResult = (DialogResult)obj;
                 Close();

@@ -102,10 +102,15 @@ sealed class App : IDisposable
 
     public void Dispose()
     {
-        foreach (Form f in Forms<Form>().Where(f => f != Main))
+        foreach (Form f in Forms<Form>().Where(f => f != Main && f != AL))
             f.BeginInvoke(new Action(f.Dispose));
-        if (Main.IsHandleCreated)
+        if (!Main.IsDisposed)
+        {
+            // 先停搜索并关掉设备窗口（停定时器），等已在途的回调做完，再销毁主窗口
+            Ui(() => { AL.StopSearchDevices(); AL.Close(); });
+            Thread.Sleep(300);
             Main.BeginInvoke(new Action(Main.Dispose));
+        }
         ui.Join(10000);
         File.Delete(Table);
         File.Delete(Log);

@@ -1,12 +1,20 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Resources;
 using System.Windows.Forms;
 using MINENEX.Tools.NetParamsModify.Dialogs;
+using MINENEX.Tools.NetParamsModify.Windows;
+using MINENEX.Window.Control;
 using MINENEX.Window.UI.Docking;
 using Xunit;
 
+/// <summary>issue 7 的每个任务一个测试，全部经 Program 启动的主窗口与设备窗口，像用户那样操作</summary>
 public class JobTests
 {
+    public static string R(string key, params object[] args) => string.Format(new ResourceManager(typeof(ALWindow)).GetString(key), args);
+
     [Fact]
     public void Start_DocksTheDeviceTabListingTheTable()
     {
@@ -28,8 +36,160 @@ public class JobTests
         {
             FrmLoad splash = app.Dialog<FrmLoad>();
             app.Click(splash.Controls.Find("pictureBox_close", true)[0]);
-            Assert.Equal("确定要退出设备网络参数修改工具吗？", app.Answer("button_cancel"));
+            Assert.Equal(new ResourceManager(typeof(MainWindow)).GetString("String1"), app.Answer("button_cancel"));
             App.Until(() => app.Rows.Length == 4 && app.Ui(() => app.Main.Visible));
+        }
+    }
+
+    [Fact]
+    public void Job02_BroadcastSearchFromStatusMenuContextMenuAndTimer()
+    {
+        using (var app = new App())
+        {
+            Action<int> add = n => File.AppendAllText(app.Table, $"1|1|IPC|IPC|SN{n}|V1|02:00:7f:00:01:0{n}|127.0.0.{n}|255.0.0.0|127.0.0.1|0|9000|80|eth0|\n");
+            add(5);
+            app.Click(app.Menu("toolStripMenuItem_refresh_list"));
+            App.Until(() => app.Rows.Length == 5);
+            add(4);
+            app.ContextMenu(null, "tsmi_refresh_list");
+            App.Until(() => app.Rows.Length == 6);
+            add(3);
+            app.Ui(() => ((Timer)typeof(SubBaseWindow).GetField("_timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.AL)).Interval = 200);
+            App.Until(() => app.Rows.Length == 7);
+            Assert.Equal(new[] { "3", "4", "5", "11", "12", "13", "14" }, app.Rows.Select(r => r[2].Substring(8)));
+            Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), app.Rows.Select(r => r[0]));
+        }
+    }
+
+    [Fact]
+    public void Job03_UnicastSearchOfOneAddressAndOfARange()
+    {
+        using (var app = new App())
+        {
+            app.Click(app.Menu("toolStripMenuItem_clear_list"));
+            App.Until(() => app.Rows.Length == 0);
+            app.ContextMenu(null, "tsmi_search_sb_list");
+            FrmAddDevice dlg = app.Dialog<FrmAddDevice>();
+            dlg.Invoke(new Action(() => app.Find<IPCtrl>("ipCtrl_single", dlg).IPv4 = "127.0.0.12"));
+            app.Click(app.Find<Button>("button_ok", dlg));
+            App.Until(() => app.Rows.Select(r => r[2]).SequenceEqual(new[] { "127.0.0.12" }));
+            App.Until(() => app.Info.Any(l => l.EndsWith(R("String18", "", "127.0.0.12"))));
+            Assert.Contains(app.Info, l => l.EndsWith(R("String16", "", "127.0.0.12")));
+
+            app.ContextMenu("127.0.0.12", "tsmi_search_sb_list");
+            dlg = app.Dialog<FrmAddDevice>();
+            dlg.Invoke(new Action(() =>
+            {
+                app.Find<RadioButton>("radioButton_multi", dlg).Checked = true;
+                app.Find<IPCtrl>("ipCtrl_begin", dlg).IPv4 = "127.0.0.10";
+                app.Find<IPCtrl>("ipCtrl_end", dlg).IPv4 = "127.0.0.13";
+            }));
+            app.Click(app.Find<Button>("button_ok", dlg));
+            App.Until(() => app.Rows.Length == 3 && app.Info.Any(l => l.EndsWith(R("String19", ""))));
+            Assert.Equal(new[] { "11", "12", "13" }, app.Rows.Select(r => r[2].Substring(8)));
+        }
+    }
+
+    [Fact]
+    public void Job04_ActivatesCheckedInactiveDevicesAndSkipsOthers()
+    {
+        using (var app = new App())
+        {
+            app.Ui(() => app.Find<TextBox>("textBox_jh_pswd1").Text = app.Find<TextBox>("textBox_jh_pswd2").Text = "Admin@5678");
+            app.Check("127.0.0.11", "127.0.0.12", "127.0.0.13");
+            app.Click(app.Find<Button>("styleButton_jh_start"));
+            App.Until(() => app.Rows.Length == 4 && app.Rows[1][1] == "已激活");
+            string[] info = app.Info;
+            Assert.Contains(info, l => l.EndsWith(R("String3", "127.0.0.11", "02:00:7f:00:00:0b")));
+            Assert.Contains(info, l => l.EndsWith(R("String5", "127.0.0.12", "02:00:7f:00:00:0c")));
+            Assert.Contains(info, l => l.EndsWith(R("String2", "127.0.0.13", "02:00:7f:00:00:0d")));
+            Assert.EndsWith("|1|IPC|400万像素网络半球摄像机|SN2019120002|V1.2.0.20191205|02:00:7f:00:00:0c|127.0.0.12|255.0.0.0|127.0.0.1|0|9000|80|eth0|Admin@5678",
+                File.ReadAllLines(app.Table).Single(l => l.Contains("127.0.0.12")));
+        }
+    }
+
+    [Fact]
+    public void Job06_OptionsCapTheNextSearchAndPassTheLocalAddress()
+    {
+        using (var app = new App())
+        {
+            app.Click(app.Menu("toolStripMenuItem_search_count"));
+            FrmOption dlg = app.Dialog<FrmOption>();
+            string local = (string)dlg.Invoke(new Func<string>(() =>
+            {
+                app.Find<NumericUpDown>("numericUpDown_maxip", dlg).Value = 2;
+                ComboBox ip = app.Find<ComboBox>("comboBox_ip", dlg);
+                ip.SelectedIndex = ip.Items.Count - 1;
+                return (string)ip.SelectedItem;
+            }));
+            app.Click(app.Find<Button>("button_ok", dlg));
+            App.Until(() => !App.Forms<FrmOption>().Any());
+            File.WriteAllText(app.Log, "");
+            app.Click(app.Menu("toolStripMenuItem_refresh_list"));
+            App.Until(() => File.ReadAllText(app.Log).Contains("Net_StartSearchDevices " + (local == "" ? "-" : local)));
+            App.Until(() => app.Rows.Length == 2);
+            System.Threading.Thread.Sleep(500);
+            Assert.Equal(2, app.Rows.Length);
+        }
+    }
+
+    [Fact]
+    public void Job07_AboutShowsVersionAndDate()
+    {
+        using (var app = new App())
+        {
+            app.Click(app.Find<PictureBox>("pictureBox_option", app.Main));
+            FrmAbout about = app.Dialog<FrmAbout>();
+            Assert.Contains("1.04.2", (string)about.Invoke(new Func<string>(() => app.Find<Label>("label_version", about).Text)));
+            Assert.Contains("2020-01-13", (string)about.Invoke(new Func<string>(() => app.Find<Label>("label_time", about).Text)));
+            app.Click(app.Find<PictureBox>("pictureBox_close", about));
+            App.Until(() => !App.Forms<FrmAbout>().Any());
+        }
+    }
+
+    [Fact]
+    public void Job09And10_PingTestAndAccessWebOfARow()
+    {
+        using (var app = new App())
+        {
+            app.ContextMenu("127.0.0.11", "tsmi_ping_test");
+            Assert.Equal("Ping \"127.0.0.11\" test successful!", app.Answer());
+            app.ContextMenu("127.0.0.12", "tsmi_go_web");
+            App.Until(() => File.ReadAllText(app.Log).Contains("iexplore.exe 127.0.0.12"));
+        }
+    }
+
+    [Fact]
+    public void Job11_SelectAllDeselectClearLogAndList()
+    {
+        using (var app = new App())
+        {
+            Func<int> checkedRows = () => app.Ui(() => app.List.CheckedItems.Count);
+            app.ContextMenu(null, "tsmi_select_all");
+            App.Until(() => checkedRows() == 4);
+            app.ContextMenu("127.0.0.13", "tsmi_unselect_all");
+            App.Until(() => checkedRows() == 0);
+            app.Ui(() => app.Find<ListBox>("listBox_info").Items.Add("x"));
+            app.Click(app.Menu("toolStripMenuItem_clear_info"));
+            App.Until(() => app.Info.Length == 0);
+            app.Click(app.Menu("toolStripMenuItem_clear_list"));
+            App.Until(() => app.Rows.Length == 0);
+        }
+    }
+
+    [Fact]
+    public void Job12_ClosingAsksNoKeepsYesCloses()
+    {
+        using (var app = new App())
+        {
+            PictureBox close = app.Find<PictureBox>("pictureBox_close", app.Main);
+            app.Click(close);
+            app.Answer("button_cancel");
+            System.Threading.Thread.Sleep(300);
+            Assert.True(app.Ui(() => app.Main.Visible));
+            app.Click(close);
+            app.Answer("button_ok");
+            App.Until(() => app.Main.IsDisposed);
         }
     }
 }

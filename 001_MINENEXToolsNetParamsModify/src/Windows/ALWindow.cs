@@ -263,6 +263,8 @@ namespace MINENEX.Tools.NetParamsModify.Windows
 
             int stuLength = Marshal.SizeOf(typeof(STU_DEVICE_ACTIVATE_INFO));
             IntPtr pStuInfo = Marshal.AllocHGlobal(stuLength);
+            // Mono 只封送字符数组第一个 '\0' 之前的字符，其余字节不写：先把整块清零
+            Marshal.Copy(new byte[stuLength], 0, pStuInfo, stuLength);
             // The struct is copied into unmanaged memory because the native call takes a pointer.
             Marshal.StructureToPtr(stuInfo, pStuInfo, true);
             IntPtr szIpv4 = IntPtr.Zero;
@@ -1087,6 +1089,8 @@ namespace MINENEX.Tools.NetParamsModify.Windows
 
             int modifyLength = Marshal.SizeOf(typeof(STU_DEVICE_NETCFG_MODIFY_INFO));
             IntPtr pModify = Marshal.AllocHGlobal(modifyLength);
+            // 同上：先清零，字符串之后才是 '\0'
+            Marshal.Copy(new byte[modifyLength], 0, pModify, modifyLength);
             Marshal.StructureToPtr(modify, pModify, true);
 
             IntPtr szIpv4 = IntPtr.Zero;
@@ -1841,6 +1845,8 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             // on DoSearchDevicesByIp owns it and frees it once the native call returns.
             IntPtr pInfo = Marshal.AllocHGlobal((int)info.dwSize);
             Marshal.StructureToPtr(info, pInfo, true);
+            // Mono 只封送 szIPs 中第一个 IP（到第一个 '\0' 为止），这里把全部 64 字节的 IP 槽按字节写入
+            Marshal.Copy(Encoding.Default.GetBytes(info.szIPs), 0, pInfo + (int)Marshal.OffsetOf(typeof(STU_DEVICE_IP_SEARCH_INFO), "szIPs"), info.szIPs.Length);
 
             if(string.IsNullOrEmpty(this._MainWindow.SelectedIPv4))
             {

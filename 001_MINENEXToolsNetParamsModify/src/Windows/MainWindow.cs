@@ -162,7 +162,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows {
 			// A missing manual is ignored silently, and any failure to open it is swallowed.
 			if (!File.Exists(path)) { return; }
 			try {
-				Process.Start(path);
+				Process.Start("explorer.exe", "\"" + path + "\"");
 			}
 			catch { }
 		}

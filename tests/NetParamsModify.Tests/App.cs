@@ -52,11 +52,12 @@ sealed class App : IDisposable
     public T Ui<T>(Func<T> f) => (T)Main.Invoke(f);
     public void Ui(Action a) => Main.Invoke(a);
     /// <summary>点击后不等待：处理函数可能弹出模态框</summary>
-    public void Click(Control c) => c.BeginInvoke(new Action(() => Raise(c, "OnClick", EventArgs.Empty)));
+    public void Click(Control c) => Main.BeginInvoke(new Action(() => Raise(c, "OnClick", EventArgs.Empty)));
     public void Click(ToolStripItem item) => Main.BeginInvoke(new Action(item.PerformClick));
     public static void Raise(object target, string method, EventArgs e) => target.GetType().GetMethod(method, Any, null, new[] { e.GetType() }, null).Invoke(target, new object[] { e });
 
     public T Find<T>(string name, Control root = null) where T : Control => (T)(root ?? AL).Controls.Find(name, true).Single();
+    public System.Windows.Forms.Timer Timer => (System.Windows.Forms.Timer)typeof(SubBaseWindow).GetField("_timer", Any).GetValue(AL);
     public DeviceListView List => Find<DeviceListView>("deviceListView");
     public string[][] Rows => Ui(() => List.Items.Cast<ListViewItem>().Select(i => i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text).ToArray()).ToArray());
     public string[] Info => Ui(() => Find<ListBox>("listBox_info").Items.Cast<string>().ToArray());
@@ -80,6 +81,14 @@ sealed class App : IDisposable
         foreach (ListViewItem i in List.Items)
             if (ips.Contains(i.SubItems[2].Text)) i.Checked = true;
     });
+
+    /// <summary>切到网络参数页，勾选设备，返回加出的参数面板</summary>
+    public UC_IPv4Params[] NetworkPanels(params string[] ips)
+    {
+        Ui(() => Find<TabControl>("tabControl_params").SelectedIndex = 1);
+        Check(ips);
+        return Ui(() => Find<FlowLayoutPanel>("ip_params_container").Controls.Cast<UC_IPv4Params>().ToArray());
+    }
 
     public static IEnumerable<T> Forms<T>() where T : Form => Application.OpenForms.Cast<Form>().ToArray().OfType<T>().Where(f => f.Visible);
 
@@ -106,12 +115,12 @@ sealed class App : IDisposable
             f.BeginInvoke(new Action(f.Dispose));
         if (!Main.IsDisposed)
         {
-            // 先停搜索并关掉设备窗口（停定时器），等已在途的回调做完，再销毁主窗口
-            Ui(() => { AL.StopSearchDevices(); AL.Close(); });
+            // 先停搜索与定时器，等已在途的回调做完，再销毁主窗口
+            Ui(() => { AL.StopSearchDevices(); Timer.Stop(); });
             Thread.Sleep(300);
             Main.BeginInvoke(new Action(Main.Dispose));
         }
-        ui.Join(10000);
+        Assert.True(ui.Join(10000), "the program did not end");
         File.Delete(Table);
         File.Delete(Log);
     }

@@ -1,9 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
+using System.Drawing;
+using MINENEX.Tools.NetParamsModify;
 using MINENEX.Tools.NetParamsModify.Dialogs;
 using MINENEX.Tools.NetParamsModify.Windows;
 using MINENEX.Window.Control;
@@ -54,10 +55,11 @@ public class JobTests
             app.ContextMenu(null, "tsmi_refresh_list");
             App.Until(() => app.Rows.Length == 6);
             add(3);
-            app.Ui(() => ((Timer)typeof(SubBaseWindow).GetField("_timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(app.AL)).Interval = 200);
-            App.Until(() => app.Rows.Length == 7);
-            Assert.Equal(new[] { "3", "4", "5", "11", "12", "13", "14" }, app.Rows.Select(r => r[2].Substring(8)));
-            Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), app.Rows.Select(r => r[0]));
+            app.Ui(() => app.Timer.Interval = 200);
+            string[][] rows = null;
+            App.Until(() => (rows = app.Rows).Length == 7);
+            Assert.Equal(new[] { "3", "4", "5", "11", "12", "13", "14" }, rows.Select(r => r[2].Substring(8)));
+            Assert.Equal(Enumerable.Range(1, 7).Select(i => i.ToString()), rows.Select(r => r[0]));
         }
     }
 
@@ -98,7 +100,7 @@ public class JobTests
             app.Ui(() => app.Find<TextBox>("textBox_jh_pswd1").Text = app.Find<TextBox>("textBox_jh_pswd2").Text = "Admin@5678");
             app.Check("127.0.0.11", "127.0.0.12", "127.0.0.13");
             app.Click(app.Find<Button>("styleButton_jh_start"));
-            App.Until(() => app.Rows.Length == 4 && app.Rows[1][1] == "已激活");
+            App.Until(() => app.Rows.Select(r => r[1]).SequenceEqual(new[] { "已激活", "已激活", "/", "/" }));
             string[] info = app.Info;
             Assert.Contains(info, l => l.EndsWith(R("String3", "127.0.0.11", "02:00:7f:00:00:0b")));
             Assert.Contains(info, l => l.EndsWith(R("String5", "127.0.0.12", "02:00:7f:00:00:0c")));
@@ -148,6 +150,30 @@ public class JobTests
     }
 
     [Fact]
+    public void Job08_HelpOpensTheManualBesideTheProgram()
+    {
+        // 程序在 Application.StartupPath 找手册；测试进程里那是 xunit 运行器的目录，故临时把随程序输出的手册放过去
+        const string name = "设备网络参数修改工具操作手册.docx";
+        string manual = Path.Combine(Application.StartupPath, name);
+        bool copied = !File.Exists(manual);
+        if (copied)
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(App).Assembly.Location), name), manual);
+        try
+        {
+            using (var app = new App())
+            {
+                app.Click(app.Find<PictureBox>("pictureBox_help", app.Main));
+                App.Until(() => File.ReadAllText(app.Log).Contains("xdg-open") && File.ReadAllText(app.Log).Contains(name));
+            }
+        }
+        finally
+        {
+            if (copied)
+                File.Delete(manual);
+        }
+    }
+
+    [Fact]
     public void Job09And10_PingTestAndAccessWebOfARow()
     {
         using (var app = new App())
@@ -190,6 +216,32 @@ public class JobTests
             app.Click(close);
             app.Answer("button_ok");
             App.Until(() => app.Main.IsDisposed);
+        }
+    }
+
+    [Fact]
+    public void Job05_NetworkTabModifiesEachCheckedDevice()
+    {
+        using (var app = new App())
+        {
+            UC_IPv4Params[] panels = app.NetworkPanels("127.0.0.11", "127.0.0.13");
+            app.Ui(() => app.Find<TextBox>("textBox_nm_pswd").Text = "Admin@1234");
+            app.Click(app.Find<Button>("styleButton_nm_same_pswd"));
+            App.Until(() => app.Ui(() => panels.All(p => p.Password == "Admin@1234")));
+            app.Ui(() => panels[0].SubMask = "255.255.0.0");
+            app.Click(app.Find<Button>("styleButton_nm_start_modify"));
+            Assert.Equal(R("String14"), app.Answer("button_cancel"));
+            Assert.Equal(new[] { Color.Green, Color.Red }, app.Ui(() => panels.Select(p => p.BackColor).ToArray()));
+            Assert.Contains(app.Info, l => l.EndsWith(R("String13", "02:00:7f:00:00:0b")));
+            Assert.Contains(app.Info, l => l.EndsWith(R("String10", "02:00:7f:00:00:0d")));
+            Assert.Contains("|127.0.0.11|255.255.0.0|127.0.0.1|0|", File.ReadAllText(app.Table));
+
+            app.Click(app.Find<Button>("styleButton_nm_start_modify"));
+            app.Answer();
+            App.Until(() => app.Ui(() => app.Find<FlowLayoutPanel>("ip_params_container").Controls.Count == 0) && app.Rows.Length == 4);
+            app.NetworkPanels("127.0.0.11");
+            app.Click(app.Find<Button>("styleButton_nm_clear_uc"));
+            App.Until(() => app.Ui(() => app.Find<FlowLayoutPanel>("ip_params_container").Controls.Count == 0 && app.List.CheckedItems.Count == 0));
         }
     }
 }

@@ -896,12 +896,14 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             MyInvoker.InvokeHandler(this,
                 new MyWindowInvokeHandler(() =>
                 {
-                    // true means busy: the list, options and tabs are locked, and only the cancel
-                    // button is enabled.
+                    // true means busy: the list, options, the other tab and the start button are
+                    // locked, and only the cancel button is enabled. The tab control itself stays
+                    // enabled, since a disabled parent would disable the cancel button too.
                     bool enable = (bool)activate;
                     this.deviceListView.Enabled = !enable;
                     this.toolStripDropDownButton_option.Enabled = !enable;
-                    this.tabControl_params.Enabled = !enable;
+                    this.tabPage_net_params.Enabled = !enable;
+                    this.styleButton_jh_start.Enabled = !enable;
                     this.styleButton_jh_cancel.Enabled = enable;
                 }));
         }
@@ -1000,10 +1002,14 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             MyInvoker.InvokeHandler(this,
                 new MyWindowInvokeHandler(() =>
                 {
+                    // As for activation: the stop button sits in the tab control, so only the other
+                    // tab and the buttons that start or clear a run are locked.
                     bool enable = (bool)modify;
                     this.deviceListView.Enabled = !enable;
                     this.toolStripDropDownButton_option.Enabled = !enable;
-                    this.tabControl_params.Enabled = !enable;
+                    this.tabPage_device_activate.Enabled = !enable;
+                    this.styleButton_nm_start_modify.Enabled = !enable;
+                    this.styleButton_nm_clear_uc.Enabled = !enable;
                     this.styleButton_nm_stop_modify.Enabled = enable;
                 }));
         }

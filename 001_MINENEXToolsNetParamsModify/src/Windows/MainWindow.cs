@@ -162,7 +162,13 @@ namespace MINENEX.Tools.NetParamsModify.Windows {
 			// A missing manual is ignored silently, and any failure to open it is swallowed.
 			if (!File.Exists(path)) { return; }
 			try {
-				Process.Start(path);
+				// Mono 6.8 的 Process.Start(文档) 找到 xdg-open 后并不启动它而是报错，所以在 Linux 上直接用 xdg-open 打开
+				if (Environment.OSVersion.Platform == PlatformID.Unix) {
+					Process.Start("xdg-open", "\"" + path.Replace('\\', '/') + "\"");
+				}
+				else {
+					Process.Start(path);
+				}
 			}
 			catch { }
 		}

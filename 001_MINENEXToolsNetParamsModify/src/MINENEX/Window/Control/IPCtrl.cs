@@ -136,7 +136,11 @@ namespace MINENEX.Window.Control
             if (e.KeyChar == '.' || e.KeyChar == ' ')
             {
                 e.Handled = true;
-                FocusNext((TextBox)sender);
+                // 空字段（例如刚因满 3 位跳入）中输入的点不再跳转
+                if (((TextBox)sender).Text.Length > 0)
+                {
+                    FocusNext((TextBox)sender);
+                }
             }
             else if ((e.KeyChar < '0' || e.KeyChar > '9') && !char.IsControl(e.KeyChar))
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using MINENEX.Window.Forms;
@@ -58,18 +59,67 @@ namespace MINENEX.Window.Tests
             }
         }
 
+        [DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+        [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
+        [DllImport("libXtst.so.6")] static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool press, ulong delay);
+
+        /// <summary>
+        /// 在标题栏按住左键（XTest）时处理函数经 user32 运行移动循环：另一线程把指针移动 (100, 50) 后松开
+        /// </summary>
         [Fact]
-        public void PressingTheTitleBar_RunsThroughUser32WithoutAnException()
+        public void DraggingTheTitleBar_MovesTheFormWithThePointer()
         {
             using (FrmBase f = new FrmBase())
             {
                 f.Show();
-                foreach (string name in new[] { "label_title", "panel_top", "panel_top_right", "panel_top_right_top" })
+                Application.DoEvents();
+                Point start = f.Location, p = Ui.Find<Label>(f, "label_title").PointToScreen(new Point(5, 5));
+                IntPtr x = XOpenDisplay(IntPtr.Zero);
+                XTestFakeMotionEvent(x, -1, p.X, p.Y, 0);
+                XTestFakeButtonEvent(x, 1, true, 0);
+                XFlush(x);
+                Thread mover = new Thread(() =>
                 {
-                    Ui.Raise(Ui.Find<Control>(f, name), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                    Thread.Sleep(200);
+                    XTestFakeMotionEvent(x, -1, p.X + 100, p.Y + 50, 0);
+                    XFlush(x);
+                    Thread.Sleep(200);
+                    XTestFakeButtonEvent(x, 1, false, 0);
+                    XFlush(x);
+                });
+                mover.Start();
+                Ui.Raise(Ui.Find<Label>(f, "label_title"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                mover.Join();
+                XCloseDisplay(x);
+                for (int i = 0; i < 100 && f.Location == start; i++)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
                 }
+                Assert.Equal(new Point(start.X + 100, start.Y + 50), f.Location);
                 Assert.Equal(Cursors.Default, f.Cursor);
                 f.Close();
+            }
+        }
+
+        /// <summary>
+        /// 模态消息框返回后 Mono 仍把捕获交给按下的按钮；左键已松开时的按下只释放捕获，不引发 MouseDown
+        /// </summary>
+        [Fact]
+        public void StyleButton_PressAfterTheButtonWasReleased_OnlyDropsTheCapture()
+        {
+            using (Form f = new Form())
+            {
+                MINENEX.Window.Components.StyleButton button = new MINENEX.Window.Components.StyleButton();
+                bool pressed = false;
+                button.MouseDown += (s, e) => pressed = true;
+                f.Controls.Add(button);
+                f.Show();
+                button.Capture = true;
+                Ui.Raise(button, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Assert.False(button.Capture || pressed);
             }
         }
 

@@ -244,4 +244,27 @@ public class JobTests
             App.Until(() => app.Ui(() => app.Find<FlowLayoutPanel>("ip_params_container").Controls.Count == 0 && app.List.CheckedItems.Count == 0));
         }
     }
+
+    /// <summary>地址检查的消息之后，焦点回到网关框的第一段；改正后的网关通过并写入设备</summary>
+    [Fact]
+    public void Job05_AfterTheGatewayMessageTheBoxTakesTheFocusAndTheCorrectionPasses()
+    {
+        using (var app = new App())
+        {
+            UC_IPv4Params panel = app.NetworkPanels("127.0.0.11").Single();
+            IPCtrl gateway = app.Find<IPCtrl>("ipCtrl_ipv4_default_gateway", panel);
+            Button start = app.Find<Button>("styleButton_nm_start_modify");
+            app.Ui(() => { panel.Password = "Admin@1234"; gateway.IPv4 = ""; gateway.Select(); });
+            app.Main.BeginInvoke(new Action(() => start.Focus()));
+            Assert.Equal(new ResourceManager(typeof(UC_IPv4Params)).GetString("String10"), app.Answer());
+            App.Until(() => app.Ui(() => gateway.Controls.OfType<TextBox>().First().Focused));
+
+            // 示例表的设备都在 127.0.0.0/8：同网段的网关只能经面板设置（点击不移动焦点，不再校验）
+            app.Ui(() => gateway.IPv4 = "127.0.0.254");
+            app.Click(start);
+            Assert.Equal(R("String14"), app.Answer("button_cancel"));
+            Assert.Equal(Color.Green, app.Ui(() => panel.BackColor));
+            Assert.Contains("|127.0.0.11|255.0.0.0|127.0.0.254|", File.ReadAllText(app.Table));
+        }
+    }
 }

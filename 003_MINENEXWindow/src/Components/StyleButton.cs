@@ -52,5 +52,17 @@ namespace MINENEX.Window.Components
             this.FlatAppearance.MouseDownBackColor = Color.DarkOrange;
             this.FlatAppearance.MouseOverBackColor = Color.DarkOrange;
         }
+
+        // 按下时若焦点移开引发校验并弹出模态消息框，消息框返回后 Mono 仍把鼠标捕获交给本按钮，
+        // 而左键早已松开；此后每次按下都会落到本按钮上。这时只释放捕获，不作其他处理。
+        protected override void OnMouseDown(MouseEventArgs mevent)
+        {
+            if ((Control.MouseButtons & MouseButtons.Left) == 0)
+            {
+                this.Capture = false;
+                return;
+            }
+            base.OnMouseDown(mevent);
+        }
     }
 }

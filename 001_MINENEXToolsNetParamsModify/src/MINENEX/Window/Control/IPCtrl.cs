@@ -100,6 +100,16 @@ namespace MINENEX.Window.Control
             _fields[index].Text = Math.Min(255, Math.Max(0, value)).ToString();
         }
 
+        // 进入控件（例如 Select()）而没有段获得焦点时，焦点交给第一段
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            if (!Array.Exists(_fields, field => field.Focused))
+            {
+                _fields[0].Focus();
+            }
+        }
+
         // 各段随控件底色
         protected override void OnBackColorChanged(EventArgs e)
         {

@@ -75,7 +75,8 @@ namespace MINENEX.Window.Tests
             {
                 f.Show();
                 Application.DoEvents();
-                Point start = f.Location, p = Ui.Find<Label>(f, "label_title").PointToScreen(new Point(5, 5));
+                Label title = Ui.Find<Label>(f, "label_title");
+                Point start = f.Location, p = title.PointToScreen(new Point(5, 5));
                 IntPtr x = XOpenDisplay(IntPtr.Zero);
                 XTestFakeMotionEvent(x, -1, p.X, p.Y, 0);
                 XTestFakeButtonEvent(x, 1, true, 0);
@@ -90,7 +91,7 @@ namespace MINENEX.Window.Tests
                     XFlush(x);
                 });
                 mover.Start();
-                Ui.Raise(Ui.Find<Label>(f, "label_title"), "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+                Ui.Raise(title, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 mover.Join();
                 XCloseDisplay(x);
                 for (int i = 0; i < 100 && f.Location == start; i++)

@@ -89,6 +89,10 @@ namespace MINENEX.Tools.PFTemplateCreator
             // match what SetCurrentLanguageType accepts.
             Program.Translator.SetCurrentLanguageType(lang);
             Program.Translator.InitLangKeyValues();
+
+            this.Text = Program.Translator.Do("起始页");
+            this.label_frmInit_select_lang.Text = Program.Translator.Do("选择语言");
+            this.button_frmInit_access.Text = Program.Translator.Do("开始访问");
         }
 
         /// <summary>

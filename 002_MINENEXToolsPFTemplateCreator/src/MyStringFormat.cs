@@ -229,7 +229,7 @@ namespace MINENEX.Tools.PFTemplateCreator
         }
 
         /// <summary>
-        /// 获取格式的整型表示 %00 ~ %99
+        /// 获取格式的整型表示 %00 ~ %99，不是字段代码的返回 -1
         /// </summary>
         /// <param name="chars"></param>
         /// <returns></returns>
@@ -247,7 +247,7 @@ namespace MINENEX.Tools.PFTemplateCreator
                 {
                     return -1;
                 }
-                return val;
+                return Enum.IsDefined(typeof(EM_NAME_FILED), val) ? val : -1;
             }
             return -1;
         }
@@ -270,7 +270,7 @@ namespace MINENEX.Tools.PFTemplateCreator
         /// Clears the current pattern first, so a failed parse leaves it empty. Any text after the
         /// last '.' is dropped, which lets a file name with an extension be used as a pattern.
         /// Returns false on empty input, on a length that is not a multiple of 3, or on any chunk
-        /// that does not parse.
+        /// that does not parse to a field code.
         /// </summary>
         public bool GetCurNameFields(string formatString)
         {
@@ -520,7 +520,8 @@ namespace MINENEX.Tools.PFTemplateCreator
             }
             if (!find)
             {
-                rowString += imageNameWithoutExt + @"_";
+                // 整个名称作姓名时，其中的分隔符换成空格，免得后面被换成列分隔的逗号
+                rowString += imageNameWithoutExt.Replace(split, ' ') + @"_";
             }
 
             index = -1;
@@ -680,7 +681,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             }
 
             //替换内部默认_为, 分隔
-            rowString = rowString.Replace(split, ',');
+            rowString = rowString.Replace('_', ',');
             // The photo file name fills the column "人脸图片名称1".
             if (!bFullName)
             {
@@ -782,7 +783,7 @@ namespace MINENEX.Tools.PFTemplateCreator
                 sample +=  EnumToStringFormatCharsDic[curNameFiledStringFormat[i]];
             }
             sample += "\r\n";
-            sample = sample.Replace(split, ',');
+            sample = sample.Replace('_', ',');
              
             return true;
         }

@@ -152,6 +152,7 @@ namespace PFTemplateCreator.Tests
         [InlineData("%11%99%1")]    // 长度不是 3 的倍数
         [InlineData("%11_99")]      // 块中没有 %
         [InlineData("%11%9x")]      // 块不是数字
+        [InlineData("%11%99%50")]   // 50 不是字段代码
         public void BadPatternEmptiesTheSample(string pattern)
         {
             using (MainWindow main = Start("SimplifiedChiness"))
@@ -232,6 +233,23 @@ namespace PFTemplateCreator.Tests
                 Assert.Equal("1,,1,张三,男,2000-01-01,1,,2000/01/01-2037/12/31,A/B,,,," + dir + "/张三_A-B.jpg,,,,,,,,,1", File.ReadAllLines(csv)[1]);
                 Thread.Sleep(500);
                 Assert.DoesNotContain("explorer.exe " + dir, File.Exists(StubLog) ? File.ReadAllText(StubLog) : "");
+            }
+        }
+
+        [Fact]
+        public void RowWithoutNameKeepsTheWholeNameInOneColumnForAnySeparator()
+        {
+            string dir = NewFolder("001_女.jpg");
+            using (MainWindow main = Start("SimplifiedChiness"))
+            {
+                Find<CheckBox>(main, "checkBox_mainwnd_open_dir_after_create").Checked = false;
+                string csv = Generate(main, dir, "%11%99%15");
+                Assert.Equal("001,,1,001 女,女,2000-01-01,1,,2000/01/01-2037/12/31,默认部门,,,,001_女.jpg,,,,,,,,,1", File.ReadAllLines(csv)[1]);
+
+                // 分隔符不是下划线时，行内的字段同样以逗号分列
+                string row = "";
+                Assert.True(main.StringFormat.GetImageNameString("001-女.jpg", "001-女", "jpg", '-', ref row));
+                Assert.Equal("001,,1,001 女,女,2000-01-01,1,,2000/01/01-2037/12/31,默认部门,,,,001-女.jpg,,,,,,,,,1\n", row);
             }
         }
 

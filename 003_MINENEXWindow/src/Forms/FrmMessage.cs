@@ -71,7 +71,7 @@ namespace MINENEX.Window.Forms
             }
             else if (btn == MsgButton.YesNoRetry)
             {
-                this.Width = this.Width > this.button_1.Width + this.button_2.Width + this.picIcon.Width + 80 ? this.Width : this.button_1.Width + this.button_2.Width + this.picIcon.Width + 90;
+                this.Width = this.Width > this.button_1.Width + this.button_2.Width + this.button_3.Width + this.picIcon.Width + 80 ? this.Width : this.button_1.Width + this.button_2.Width + this.button_3.Width + this.picIcon.Width + 90;
             }
 
             // Base 120 px plus 20 px per non-empty line, e.g. three lines give 180. Blank lines
@@ -171,11 +171,11 @@ namespace MINENEX.Window.Forms
                         this.imageWidth = this.Width - spaceImage;
                     }
                 }
-                else if (image.Width <= this.Width && imageWidth < this.Width - spaceImage)
+                else if (image.Width <= this.Width && image.Width < this.Width - spaceImage)
                 {
                     this.imageWidth = image.Width;
                 }
-                else if (image.Width <= this.Width && this.imageWidth >= this.Width - spaceImage)
+                else if (image.Width <= this.Width && image.Width >= this.Width - spaceImage)
                 {
                     this.Width = image.Width + spaceImage;
                     this.imageWidth = image.Width;

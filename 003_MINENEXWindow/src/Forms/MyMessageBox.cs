@@ -42,20 +42,26 @@ namespace MINENEX.Window.Forms
         /// </summary>
         public static DialogResult ShowDialog(string text, string caption)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info);
-            return frmm.ShowDialog();
+            using (FrmMessage frmm = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info))
+            {
+                return frmm.ShowDialog();
+            }
         }
 
         public static DialogResult ShowDialog(string text, string caption, Image image)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, image, MsgButton.OK, MsgType.Info);
-            return frmm.ShowDialog();
+            using (FrmMessage frmm = new FrmMessage(text, caption, image, MsgButton.OK, MsgType.Info))
+            {
+                return frmm.ShowDialog();
+            }
         }
 
         public static DialogResult ShowDialog(string text, string caption, MsgButton msgBtn, MsgType msgType)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, msgBtn, msgType);
-            return frmm.ShowDialog();
+            using (FrmMessage frmm = new FrmMessage(text, caption, msgBtn, msgType))
+            {
+                return frmm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -64,8 +70,10 @@ namespace MINENEX.Window.Forms
         /// </summary>
         public static DialogResult ShowDialog(string text, string caption, Image image, MsgButton msgBtn, MsgType msgType)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, image, msgBtn, msgType);
-            return frmm.ShowDialog();
+            using (FrmMessage frmm = new FrmMessage(text, caption, image, msgBtn, msgType))
+            {
+                return frmm.ShowDialog();
+            }
         }
 
 
@@ -103,26 +111,34 @@ namespace MINENEX.Window.Forms
         /// </summary>
         public static DialogResult ShowDialog(Form owner, string text, string caption)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info);
-            return frmm.ShowDialog(owner);
+            using (FrmMessage frmm = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info))
+            {
+                return frmm.ShowDialog(owner);
+            }
         }
 
         public static DialogResult ShowDialog(Form owner, string text, string caption, Image image)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, image, MsgButton.OK, MsgType.Info);
-            return frmm.ShowDialog(owner);
+            using (FrmMessage frmm = new FrmMessage(text, caption, image, MsgButton.OK, MsgType.Info))
+            {
+                return frmm.ShowDialog(owner);
+            }
         }
 
         public static DialogResult ShowDialog(Form owner, string text, string caption, MsgButton msgBtn, MsgType msgType)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, msgBtn, msgType);
-            return frmm.ShowDialog(owner);
+            using (FrmMessage frmm = new FrmMessage(text, caption, msgBtn, msgType))
+            {
+                return frmm.ShowDialog(owner);
+            }
         }
 
         public static DialogResult ShowDialog(Form owner, string text, string caption, Image image, MsgButton msgBtn, MsgType msgType)
         {
-            FrmMessage frmm = new FrmMessage(text, caption, image, msgBtn, msgType);
-            return frmm.ShowDialog(owner);
+            using (FrmMessage frmm = new FrmMessage(text, caption, image, msgBtn, msgType))
+            {
+                return frmm.ShowDialog(owner);
+            }
         }
     }
 }

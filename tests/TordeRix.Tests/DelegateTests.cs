@@ -30,5 +30,23 @@ namespace TordeRix.Tests
             Assert.True(done.WaitOne(5000));
             Assert.NotEqual(self, onNew);
         }
+
+        [Fact]
+        public void BeginInvokeHandlerReturnsBeforeHandlerRuns()
+        {
+            int self = Thread.CurrentThread.ManagedThreadId, ran = 0;
+            using (Control control = new Control())
+            {
+                Assert.NotEqual(System.IntPtr.Zero, control.Handle);
+                // 控件所在的线程等工作线程结束、不处理消息；工作线程只投递处理函数，不等它完成
+                Thread worker = new Thread(() => MyInvoker.BeginInvokeHandler(control,
+                    new MyInvokeHandler(() => ran = Thread.CurrentThread.ManagedThreadId))) { IsBackground = true };
+                worker.Start();
+                Assert.True(worker.Join(2000));
+                for (int i = 0; i < 1000 && ran == 0; i++)
+                    Application.DoEvents();
+            }
+            Assert.Equal(self, ran);
+        }
     }
 }

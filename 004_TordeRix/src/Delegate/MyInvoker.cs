@@ -53,6 +53,9 @@ namespace TordeRix.Delegate
                 handler(param);
         }
 
+        /// <summary>
+        /// 投递到控件所在的线程后即返回，不等处理函数完成；控件句柄已销毁时投递失败，忽略
+        /// </summary>
         public static void BeginInvokeHandler(Control ctrl, MyInvokeHandler handler)
         {
             if (ctrl == null)
@@ -63,7 +66,7 @@ namespace TordeRix.Delegate
             {
                 try
                 {
-                    ctrl.EndInvoke(ctrl.BeginInvoke(handler));
+                    ctrl.BeginInvoke(handler);
                 }
                 catch { }
             }
@@ -83,7 +86,7 @@ namespace TordeRix.Delegate
             {
                 try
                 {
-                    ctrl.EndInvoke(ctrl.BeginInvoke(handler, param));
+                    ctrl.BeginInvoke(handler, param);
                 }
                 catch { }
             }
@@ -102,7 +105,7 @@ namespace TordeRix.Delegate
             {
                 try
                 {
-                    ctrl.EndInvoke(ctrl.BeginInvoke(handler));
+                    ctrl.BeginInvoke(handler);
                 }
                 catch { }
             }
@@ -122,7 +125,7 @@ namespace TordeRix.Delegate
             {
                 try
                 {
-                    ctrl.EndInvoke(ctrl.BeginInvoke(handler, param));
+                    ctrl.BeginInvoke(handler, param);
                 }
                 catch { }
             }

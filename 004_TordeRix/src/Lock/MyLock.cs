@@ -1,8 +1,8 @@
 namespace TordeRix.Lock
 {
     /// <summary>
-    /// Process-local map from lock names to named OS mutexes. The map has no synchronization of its
-    /// own, so concurrent first use of a name from several threads can race.
+    /// Process-local map from lock names to named OS mutexes. The map itself is read and written
+    /// under its own lock, so several threads may use new names at once.
     /// </summary>
     public static class MyLock
     {
@@ -15,11 +15,14 @@ namespace TordeRix.Lock
             MyMutex mxt = null;
             // Creates the mutex lazily on first use of the name. A missing or null entry is
             // replaced.
-            if (!mutexDic.TryGetValue(lockname, out mxt) || null == mxt)
+            lock (mutexDic)
             {
-                mutexDic[lockname] = new MyMutex(lockname, false);
+                if (!mutexDic.TryGetValue(lockname, out mxt) || null == mxt)
+                {
+                    mxt = mutexDic[lockname] = new MyMutex(lockname, false);
+                }
             }
-            mutexDic[lockname].Wait();
+            mxt.Wait();
         }
 
         /// <summary>
@@ -28,11 +31,14 @@ namespace TordeRix.Lock
         public static void UnLock(string lockname)
         {
             MyMutex mxt = null;
-            if (!mutexDic.TryGetValue(lockname, out mxt) || null == mxt)
+            lock (mutexDic)
             {
-                return;
+                if (!mutexDic.TryGetValue(lockname, out mxt) || null == mxt)
+                {
+                    return;
+                }
             }
-            mutexDic[lockname].Release();
+            mxt.Release();
         }
     }
 }

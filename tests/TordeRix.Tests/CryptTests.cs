@@ -25,10 +25,15 @@ namespace TordeRix.Tests
             Assert.Equal("69C4E0D86A7B0430D8CDB78070B4C55A", cipher.ByteArrayToHexString());
             Assert.Equal(plain, MyAES.DecryptFromBytes(cipher, hexKey, latin1, AESCipherMode.ECB, AESPaddingMode.None, true));
 
-            // 默认一对：UTF-8、ECB、补零，解密结果带着补的零
+            // CBC：解密用与加密相同的 IV，首块也能还原
+            string text = "设备参数：地址 127.0.0.1";
+            Assert.Equal(text, MyAES.DecryptFromBase64(MyAES.EncryptToBase64(text, key, utf8, AESCipherMode.CBC, AESPaddingMode.PKCS7), key, utf8, AESCipherMode.CBC, AESPaddingMode.PKCS7));
+            Assert.Equal(text, MyAES.DecryptFromBytes(MyAES.EncryptToBytes(text, key, utf8, AESCipherMode.CBC, AESPaddingMode.PKCS7), key, utf8, AESCipherMode.CBC, AESPaddingMode.PKCS7));
+
+            // 默认一对：UTF-8、ECB、补零，解密时去掉补的零
             string byDefault = MyAES.EncryptDefault("设备参数", key);
             Assert.Equal(MyAES.EncryptToBase64("设备参数", key, utf8, AESCipherMode.ECB, AESPaddingMode.Zeros), byDefault);
-            Assert.Equal("设备参数", MyAES.DecryptDefault(byDefault, key).TrimEnd('\0'));
+            Assert.Equal("设备参数", MyAES.DecryptDefault(byDefault, key));
 
             Assert.ThrowsAny<CryptographicException>(() => MyAES.EncryptToBase64("x", "short", utf8, AESCipherMode.ECB, AESPaddingMode.PKCS7));
         }
@@ -40,7 +45,8 @@ namespace TordeRix.Tests
             string hex = des.Encrypt("管理员");
             Assert.Matches("^([0-9A-F]{16})+$", hex);
             Assert.Equal("管理员", des.Decrypt(hex));
-            Assert.Equal("", new MyDES("short").Encrypt("管理员"));
+            Assert.Null(new MyDES("short").Encrypt("管理员"));
+            Assert.Null(new MyDES("87654321").Decrypt(hex));
 
             Assert.Equal("5Lit5paH", MyBase64.Encrypt("中文", Encoding.UTF8));
             Assert.Equal("中文", MyBase64.Decrypt("5Lit5paH", Encoding.UTF8));
@@ -52,11 +58,15 @@ namespace TordeRix.Tests
         }
 
         [Fact]
-        public void RsaEncryptsWithTextModulusAndExponent()
+        public void RsaEncryptsWithHexModulusAndExponent()
         {
-            // N、E 取文本的字节：这 128 字节的文本恰是素数 p，E 为 01 00 01（65537），d = E⁻¹ mod (p-1) 即可解密
-            string n = string.Concat(Enumerable.Repeat("RSA modulus made of text ", 5)) + "R'K", e = "\u0001\u0000\u0001";
-            BigInteger p = Number(Encoding.UTF8.GetBytes(n)), d = Inverse(65537, p - 1);
+            // 本类自己的密钥对：加密后可以解密
+            Assert.Equal("口令", MyRSA.DecryptFromBase64(MyRSA.EncryptToBase64("口令", Encoding.UTF8), Encoding.UTF8));
+
+            // N、E 为十六进制文本：N 是 128 字节的素数 p，E 为 10001（65537），d = E⁻¹ mod (p-1) 即可解密
+            byte[] prime = Encoding.UTF8.GetBytes(string.Concat(Enumerable.Repeat("RSA modulus made of text ", 5)) + "R'K");
+            string n = prime.ByteArrayToHexString(), e = "10001";
+            BigInteger p = Number(prime), d = Inverse(65537, p - 1);
             byte[][] ciphers =
             {
                 Convert.FromBase64String(MyRSA.EncryptToBase64("口令", n, e, Encoding.UTF8)),

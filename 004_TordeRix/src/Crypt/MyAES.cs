@@ -26,7 +26,8 @@ namespace TordeRix.Crypt
 
             }
 
-            RijndaelManaged rijndaelManaged = new RijndaelManaged() { Key = keyBytes, Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
+            // IV 固定为全零，与解密相同，CBC 等模式才能还原首块
+            RijndaelManaged rijndaelManaged = new RijndaelManaged() { Key = keyBytes, IV = new byte[16], Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
             ICryptoTransform cryptoTransform = rijndaelManaged.CreateEncryptor();
 
             byte[] resultBytes = cryptoTransform.TransformFinalBlock(contentBytes, 0, contentBytes.Length);
@@ -51,7 +52,8 @@ namespace TordeRix.Crypt
 
             }
 
-            var rijndaelManaged = new RijndaelManaged() { Key = keyBytes, Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
+            // IV 固定为全零，与解密相同，CBC 等模式才能还原首块
+            var rijndaelManaged = new RijndaelManaged() { Key = keyBytes, IV = new byte[16], Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
             ICryptoTransform cryptoTransform = rijndaelManaged.CreateEncryptor();
 
             byte[] resultBytes = cryptoTransform.TransformFinalBlock(contentBytes, 0, contentBytes.Length);
@@ -76,7 +78,8 @@ namespace TordeRix.Crypt
 
             }
 
-            var rijndaelManaged = new RijndaelManaged() { Key = keyBytes, Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
+            // IV 与加密相同，为全零
+            var rijndaelManaged = new RijndaelManaged() { Key = keyBytes, IV = new byte[16], Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
             ICryptoTransform cryptoTransform = rijndaelManaged.CreateDecryptor();
 
             byte[] resultBytes = cryptoTransform.TransformFinalBlock(contentBytes, 0, contentBytes.Length);
@@ -101,7 +104,8 @@ namespace TordeRix.Crypt
                 keyBytes = key.HexStringToByteArray();
             }
 
-            var rijndaelManaged = new RijndaelManaged() { Key = keyBytes, Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
+            // IV 与加密相同，为全零
+            var rijndaelManaged = new RijndaelManaged() { Key = keyBytes, IV = new byte[16], Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
             ICryptoTransform cryptoTransform = rijndaelManaged.CreateDecryptor();
 
             byte[] resultBytes = cryptoTransform.TransformFinalBlock(contentBytes, 0, contentBytes.Length);
@@ -158,7 +162,8 @@ namespace TordeRix.Crypt
                     {
                         using (StreamReader streamReader = new StreamReader(cryptoStream))
                         {
-                            string result = streamReader.ReadToEnd();
+                            // 去掉补零填充补上的 '\0'
+                            string result = streamReader.ReadToEnd().TrimEnd('\0');
                             return result;
                         }
                     }

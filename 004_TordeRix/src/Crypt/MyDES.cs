@@ -40,7 +40,7 @@ namespace TordeRix.Crypt
         /// 加密字符串
         /// </summary>
         /// <param name="pToEncrypt">需要加密的字符串</param>
-        /// <returns></returns>
+        /// <returns>十六进制密文；失败（如密钥不是8字节）时返回 null</returns>
         public string Encrypt(string pToEncrypt)
         {
             StringBuilder ret = new StringBuilder();
@@ -62,7 +62,7 @@ namespace TordeRix.Crypt
             }
             catch
             {
-                return ret.ToString();
+                return null;
             }
         }
 
@@ -70,7 +70,7 @@ namespace TordeRix.Crypt
         /// 解密字符串
         /// </summary>
         /// <param name="pToDecrypt">需要解密的字符串</param>
-        /// <returns></returns>
+        /// <returns>明文；失败（密文不是十六进制、密钥不对等）时返回 null</returns>
         public string Decrypt(string pToDecrypt)
         {
             MemoryStream msr_1 = new MemoryStream();
@@ -93,7 +93,7 @@ namespace TordeRix.Crypt
                 cs.FlushFinalBlock();
             }
             catch
-            { ; }
+            { return null; }
             //得到解密字符串。
             return System.Text.Encoding.UTF8.GetString(msr_1.ToArray());
         }

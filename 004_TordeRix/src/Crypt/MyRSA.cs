@@ -7,15 +7,18 @@ namespace TordeRix.Crypt
 {
     public static class MyRSA
     {
+        // 不给 N、E 时加密与解密共用的密钥对（本进程内），解密才有对应的私钥
+        private static RSACryptoServiceProvider _provider = new RSACryptoServiceProvider();
+
         public static string EncryptToBase64(string source, Encoding encoding)
         {
-            RSACryptoServiceProvider provider = new RSACryptoServiceProvider();
+            RSACryptoServiceProvider provider = _provider;
             byte[] encryData = provider.Encrypt(encoding.GetBytes(source), false); ;//加密
             return Convert.ToBase64String(encryData);
         }
         public static string DecryptFromBase64(string source, Encoding encoding)
         {
-            RSACryptoServiceProvider priProvider = new RSACryptoServiceProvider();
+            RSACryptoServiceProvider priProvider = _provider;
 
             byte[] encryptedData = Convert.FromBase64String(source);
             byte[] decryptBytes = priProvider.Decrypt(encryptedData, false);//解密
@@ -25,8 +28,9 @@ namespace TordeRix.Crypt
 
         public static string EncryptToBase64(string source, string N, string E, Encoding encoding)
         {
-            byte[] modulus = Encoding.UTF8.GetBytes(N);
-            byte[] exponent = Encoding.UTF8.GetBytes(E);
+            // N、E 为十六进制文本
+            byte[] modulus = N.HexStringToByteArray();
+            byte[] exponent = E.HexStringToByteArray();
 
             RSAParameters RSAKeyInfo = new RSAParameters();
             RSACryptoServiceProvider provider = new RSACryptoServiceProvider();
@@ -45,8 +49,9 @@ namespace TordeRix.Crypt
 
         public static string EncryptToHexString(string source, string N, string E, Encoding encoding)
         {
-            byte[] modulus = Encoding.UTF8.GetBytes(N);
-            byte[] exponent = Encoding.UTF8.GetBytes(E);
+            // N、E 为十六进制文本
+            byte[] modulus = N.HexStringToByteArray();
+            byte[] exponent = E.HexStringToByteArray();
 
             RSAParameters RSAKeyInfo = new RSAParameters();
             RSACryptoServiceProvider provider = new RSACryptoServiceProvider();

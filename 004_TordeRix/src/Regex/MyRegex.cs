@@ -334,11 +334,11 @@ namespace TordeRix.Regex
             Array.Clear(macArray, 0, macArray.Length);
 
             // 匹配 MAC 地址
-            string strRegex = string.Format("([0-F][0-F]){0}([0-F][0-F]){0}([0-F][0-F]){0}([0-F][0-F]){0}([0-F][0-F]){0}([0-F][0-F])", delimeter);
+            string strRegex = string.Format("([0-9A-Fa-f][0-9A-Fa-f]){0}([0-9A-Fa-f][0-9A-Fa-f]){0}([0-9A-Fa-f][0-9A-Fa-f]){0}([0-9A-Fa-f][0-9A-Fa-f]){0}([0-9A-Fa-f][0-9A-Fa-f]){0}([0-9A-Fa-f][0-9A-Fa-f])", delimeter);
 
             // The delimiter goes into the pattern unescaped, so regex metacharacters in it act as
-            // pattern syntax. An empty delimiter matches "001A2B3C4D5E". Lower-case hex does not
-            // match, and the match is unanchored.
+            // pattern syntax. An empty delimiter matches "001A2B3C4D5E". Upper- and lower-case hex
+            // both match, and the match is unanchored.
             Match match = null;
             if (!RegexString(mac, strRegex, out match))
                 return false;
@@ -351,9 +351,8 @@ namespace TordeRix.Regex
             {
                 try
                 {
-                    // [0-F] is an ASCII range that also takes characters such as ':' and '@'. A
-                    // matched pair can therefore still fail hex parsing, and the catch turns that
-                    // into false with a zeroed array.
+                    // Each matched pair is two hex digits. Should parsing still fail, the catch
+                    // turns that into false with a zeroed array.
                     macArray[i - 1] = Convert.ToByte(match.Groups[i].Value, 16);
                 }
                 catch

@@ -137,8 +137,12 @@ namespace TordeRix.Registry
         /// <returns></returns>
         public static bool CheckRegisterKeyExist(string keyName)
         {
-            // A key that exists but cannot be opened for reading counts as absent.
-            return !(null == GetKey(keyName));
+            // A key that exists but cannot be opened for reading counts as absent. The opened
+            // subkey is closed; a shared root instance is not.
+            RegistryKey key = GetKey(keyName);
+            if (key != null && !IsRootKey(key))
+                key.Close();
+            return !(null == key);
         }
 
         public static bool CheckRegisterKeyExist(string root, string key)

@@ -8,7 +8,7 @@ namespace TordeRix.String
 {
     /// <summary>
     /// Failure paths return null, or "" for NormalizeIPv6, instead of throwing. Malformed hex still
-    /// throws from the Convert calls.
+    /// throws from the Convert call in HexStringToByteArray.
     /// </summary>
     public static class MyString
     {
@@ -33,6 +33,12 @@ namespace TordeRix.String
         {
             // 判断字符串是否为标准的IPV6字符串
             MatchCollection matches = null;
+            // 含有16进制数字与冒号以外的字符时不是IPV6字符串
+            if (MyRegex.RegexString(ipv6, "[^\\da-fA-F:]"))
+            {
+                return "";
+            }
+
             // With no hex field, only input holding exactly one "::" is accepted, and it
             // becomes the all-zero address. Everything else gives "".
             if (!MyRegex.RegexString(ipv6, "[\\da-fA-F]+", out matches))
@@ -86,7 +92,7 @@ namespace TordeRix.String
             for (int i = 0; i < fields.Length; i++)
             {
                 // Each field is re-rendered as at least four upper-case hex digits, e.g. "1" gives
-                // "0001" and "fe80" gives "FE80". A non-hex field throws FormatException here.
+                // "0001" and "fe80" gives "FE80".
                 ipv6 += Convert.ToInt32(fields[i], 16).ToString("X4") + ":";
             }
 

@@ -172,13 +172,38 @@ namespace TordeRix.Json
         }
 
         /// <summary>
-        /// Leaves the class unchanged, so ToString of a cleared ValueInt64 or ValueString still
-        /// reads the null value.
+        /// Leaves the class unchanged. A cleared value prints as null, and a cleared ValueObject
+        /// drops its members.
         /// </summary>
         public virtual void Clear()
         {
             value = null;
             type = ValueType.nullValue;
+        }
+
+        /// <summary>
+        /// Escapes text for printing inside JSON quotes: quote and backslash get a backslash, and
+        /// control characters become \uXXXX.
+        /// </summary>
+        protected static string Escape(string text)
+        {
+            System.Text.StringBuilder escaped = new System.Text.StringBuilder();
+            foreach (char c in text)
+            {
+                if ('"' == c || '\\' == c)
+                {
+                    escaped.Append('\\').Append(c);
+                }
+                else if (' ' > c)
+                {
+                    escaped.AppendFormat("\\u{0:x4}", (int)c);
+                }
+                else
+                {
+                    escaped.Append(c);
+                }
+            }
+            return escaped.ToString();
         }
 
         public override string ToString()
@@ -213,7 +238,7 @@ namespace TordeRix.Json
             {
                 return "null";
             }
-            return string.Format("\"{0}\" : null", name);
+            return string.Format("\"{0}\" : null", Escape(name));
         }
     }
 
@@ -231,11 +256,12 @@ namespace TordeRix.Json
 
         public override string ToString()
         {
+            // A value emptied by Clear prints as null.
             if (string.IsNullOrEmpty(name))
             {
-                return value.ToString();
+                return (value ?? "null").ToString();
             }
-            return string.Format("\"{0}\" : {1}", name, value.ToString());
+            return string.Format("\"{0}\" : {1}", Escape(name), value ?? "null");
         }
     }
 
@@ -279,11 +305,14 @@ namespace TordeRix.Json
 
         public override string ToString()
         {
+            // Printed with the invariant culture, so the decimal point is always '.'. A value emptied
+            // by Clear prints as null.
+            string text = null == value ? "null" : real.ToString(formatStirng, System.Globalization.CultureInfo.InvariantCulture);
             if (string.IsNullOrEmpty(name))
             {
-                return real.ToString(formatStirng);
+                return text;
             }
-            return string.Format("\"{0}\" : {1}", name, real.ToString(formatStirng));
+            return string.Format("\"{0}\" : {1}", Escape(name), text);
         }
     }
 
@@ -298,11 +327,13 @@ namespace TordeRix.Json
 
         public override string ToString()
         {
+            // Quoted and escaped with or without a name. A value emptied by Clear prints as null.
+            string text = null == value ? "null" : "\"" + Escape(real) + "\"";
             if (string.IsNullOrEmpty(name))
             {
-                return real;
+                return text;
             }
-            return string.Format("\"{0}\" : \"{1}\"", name, real);
+            return string.Format("\"{0}\" : {1}", Escape(name), text);
         }
     }
 
@@ -320,13 +351,12 @@ namespace TordeRix.Json
 
         public override string ToString()
         {
+            // Prints JSON true/false, with or without a name. A value emptied by Clear prints as null.
             if (string.IsNullOrEmpty(name))
             {
-                // Without a name this prints "True" or "False". Only the named form is lowered to
-                // JSON true/false.
-                return real.ToString();
+                return (value ?? "null").ToString().ToLower();
             }
-            return string.Format("\"{0}\" : {1}", name, real.ToString().ToLower());
+            return string.Format("\"{0}\" : {1}", Escape(name), (value ?? "null").ToString().ToLower());
         }
     }
 
@@ -361,18 +391,25 @@ namespace TordeRix.Json
         }
 
         /// <summary>
-        /// Prints elements comma-separated inside "[ ]". Non-Value elements print through their own
-        /// ToString, so strings appear unquoted. Named arrays print the name without quotes.
+        /// Prints elements comma-separated inside "[ ]". Non-Value elements print as the Value that
+        /// CreateValue makes of them, so null, strings, booleans and doubles print as JSON; kinds it
+        /// does not know print through their own ToString. Named arrays print the name in quotes.
         /// </summary>
         public override string ToString()
         {
+            // A value emptied by Clear prints as null.
+            if (null == value)
+            {
+                return new ValueNull() { name = name }.ToString();
+            }
+
             if (0 == size)
             {
                 if (string.IsNullOrEmpty(name))
                 {
                     return "[ ]";
                 }
-                return name + " : [ ]";
+                return "\"" + Escape(name) + "\" : [ ]";
             }
 
             string content = "";
@@ -382,7 +419,7 @@ namespace TordeRix.Json
             }
             else
             {
-                content = name + " : [ ";
+                content = "\"" + Escape(name) + "\" : [ ";
             }
             foreach (var obj in real)
             {
@@ -392,8 +429,8 @@ namespace TordeRix.Json
                 }
                 else
                 {
-                    // A null array element throws here.
-                    content += obj.ToString();
+                    Value element = Value.CreateValue("", obj);
+                    content += element is ValueUnKnown ? obj.ToString() : element.ToString();
                 }
                 content += ", ";
             }
@@ -421,7 +458,8 @@ namespace TordeRix.Json
 
         /// <summary>
         /// The getter returns the object itself. The setter does not replace anything: it adds or
-        /// updates the member named by the assigned Value, and non-Value assignments are ignored.
+        /// updates the member named by the assigned Value. null, as set by Clear, removes all
+        /// members, and other non-Value assignments are ignored.
         /// </summary>
         public override object value
         {
@@ -435,6 +473,11 @@ namespace TordeRix.Json
                 {
                     Value val = value as Value;
                     SetValue(val.name, val);
+                }
+                else if (null == value && null != subValues)
+                {
+                    // The base constructor also sets null, before the member list exists.
+                    subValues.Clear();
                 }
             }
         }
@@ -471,25 +514,25 @@ namespace TordeRix.Json
         }
 
         /// <summary>
-        /// A new name adds the given instance itself, renamed. An existing name copies the incoming
-        /// fields into the stored member through equal, so the stored instance stays and the
-        /// incoming one is not kept.
+        /// The given instance itself is stored, renamed to valuename. A new name adds it at the end,
+        /// and an existing name puts it in place of the stored member, so the member keeps its key
+        /// and takes the class of the new value.
         /// </summary>
         private void SetValue(string valuename, Value value)
         {
             Value val = GetValue(valuename);
+            value.name = valuename;
             if (null == val)
             {
-                value.name = valuename;
                 this.subValues.Add(value);
                 return;
             }
-            val.equal(value);
+            this.subValues[this.subValues.IndexOf(val)] = value;
         }
 
         /// <summary>
-        /// Members are printed in insertion order. The object's own name, unlike member names, is
-        /// printed without quotes.
+        /// Members are printed in insertion order. The object's own name is printed in quotes, like
+        /// member names.
         /// </summary>
         public override string ToString()
         {
@@ -499,7 +542,7 @@ namespace TordeRix.Json
                 {
                     return "{ }";
                 }
-                return name + " : { }";
+                return "\"" + Escape(name) + "\" : { }";
             }
 
             string content = "";
@@ -509,7 +552,7 @@ namespace TordeRix.Json
             }
             else
             {
-                content = name + " : { ";
+                content = "\"" + Escape(name) + "\" : { ";
             }
             foreach (Value val in this.subValues)
             {

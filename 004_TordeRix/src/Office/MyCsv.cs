@@ -377,8 +377,8 @@ namespace TordeRix.Office
                 return false;
             }
 
-            // Stops before writing when the delete fails. Export also refuses a table with headers
-            // but no rows, and the results of Create and Append are not checked.
+            // Stops before writing when the delete fails, and gives false when Create or Append
+            // fails. Export also refuses a table with headers but no rows.
             if (!MyFile.Delete(filename))
             {
                 return false;
@@ -394,10 +394,8 @@ namespace TordeRix.Office
                 content += "\r\n";
             }
 
-            MyFile.Create(filename);
-            MyFile.Append(filename, content, System.Text.Encoding.Default, _FileAppendType.AllText);
-
-            return true;
+            return MyFile.Create(filename)
+                && MyFile.Append(filename, content, System.Text.Encoding.Default, _FileAppendType.AllText);
         }
     }
 }

@@ -118,6 +118,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 
@@ -156,6 +157,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 
@@ -184,6 +186,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 
@@ -231,6 +234,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
         
@@ -274,9 +278,12 @@ namespace TordeRix.Xml
             // nodePath is split on '/' into plain element names, e.g. "config/net/ip". The first
             // segment must already exist, and each missing later level is created. With only
             // <config> present, <net><ip/></net> is added. Nothing is saved unless every step
-            // succeeds. No lock is taken.
+            // succeeds. Load, edit and save happen under one hold of the mutex, as in the other
+            // writers.
+            System.Threading.Mutex mutex = new System.Threading.Mutex(false, "_XML_LOCK");
             try
             {
+                mutex.WaitOne();
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.Load(xmlPath);
@@ -330,6 +337,11 @@ namespace TordeRix.Xml
             {
                 return false;
             }
+            finally
+            {
+                mutex.ReleaseMutex();
+                mutex.Close();
+            }
 
         }
 
@@ -345,9 +357,12 @@ namespace TordeRix.Xml
         public static bool AppendXmlNode(string xmlPath, int parentNodeIndex, string parentNodePath, string nodeName)
         {
             // Always adds a new empty element, even when one with that name already exists.
-            // parentNodeIndex counts matches of parentNodePath from 0. No lock is taken.
+            // parentNodeIndex counts matches of parentNodePath from 0. Load, edit and save happen
+            // under one hold of the mutex.
+            System.Threading.Mutex mutex = new System.Threading.Mutex(false, "_XML_LOCK");
             try
             {
+                mutex.WaitOne();
                 XmlDocument xmlDoc = new XmlDocument();
                 xmlDoc.XmlResolver = null;
                 xmlDoc.Load(xmlPath);
@@ -364,6 +379,11 @@ namespace TordeRix.Xml
             catch
             {
                 return false;
+            }
+            finally
+            {
+                mutex.ReleaseMutex();
+                mutex.Close();
             }
 
         }
@@ -401,6 +421,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 
@@ -427,6 +448,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 
@@ -468,6 +490,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 
@@ -508,6 +531,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 
@@ -561,6 +585,7 @@ namespace TordeRix.Xml
             finally
             {
                 mutex.ReleaseMutex();
+                mutex.Close();
             }
         }
 

@@ -213,6 +213,13 @@ public class JobTests
             app.Answer("button_cancel");
             System.Threading.Thread.Sleep(300);
             Assert.True(app.Ui(() => app.Main.Visible));
+            // 系统的关闭（Alt+F4）也每次都问
+            for (int i = 0; i < 2; i++)
+            {
+                app.Main.BeginInvoke(new Action(app.Main.Close));
+                app.Answer("button_cancel");
+                App.Until(() => !App.Forms<FrmMessage>().Any());
+            }
             app.Click(close);
             app.Answer("button_ok");
             App.Until(() => app.Main.IsDisposed);

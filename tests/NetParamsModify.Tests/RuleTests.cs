@@ -3,7 +3,9 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Resources;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using MINENEX.LIB.NetLibrary;
 using MINENEX.Tools.NetParamsModify;
 using MINENEX.Tools.NetParamsModify.Dialogs;
 using MINENEX.Window.Control;
@@ -81,6 +83,13 @@ public class RuleTests
             app.Click(start);
             App.Until(() => app.Info.Any(l => l.EndsWith(R("String6"))));
         }
+    }
+
+    /// <summary>STU_NET_PARAM 按值传给设备库：1 字节类型补齐到 4，11 个 int，128 字节保留</summary>
+    [Fact]
+    public void NetworkParamStructMarshalsItsWholeReservedBlock()
+    {
+        Assert.Equal(4 + 11 * 4 + 128, Marshal.SizeOf(typeof(STU_NET_PARAM)));
     }
 
     [Fact]

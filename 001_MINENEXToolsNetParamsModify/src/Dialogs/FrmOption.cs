@@ -61,7 +61,7 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
             }
             else
             {
-                this._mainWindow.SelectedIPv6 = this.comboBox_ip_type.SelectedItem.ToString();
+                this._mainWindow.SelectedIPv6 = this.comboBox_ip.SelectedItem.ToString();
             }
             base.DialogResult = DialogResult.OK;
             base.Close();
@@ -176,7 +176,7 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
                 {
                     // Addresses whose text matches the dotted-digits pattern are listed in this
                     // branch; the other branch lists the rest.
-                    if (Regex.Match(address.ToString(), @"\d+.\d+.\d+.\d+").Success)
+                    if (Regex.Match(address.ToString(), @"\d+\.\d+\.\d+\.\d+").Success)
                     {
                         this.comboBox_ip.Items.Add(address.ToString());
                     }
@@ -199,7 +199,7 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
             {
                 foreach (IPAddress address2 in hostAddresses)
                 {
-                    if (!Regex.Match(address2.ToString(), @"\d+.\d+.\d+.\d+").Success)
+                    if (!Regex.Match(address2.ToString(), @"\d+\.\d+\.\d+\.\d+").Success)
                     {
                         this.comboBox_ip.Items.Add(address2.ToString());
                     }

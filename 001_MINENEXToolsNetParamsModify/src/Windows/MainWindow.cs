@@ -74,8 +74,6 @@ namespace MINENEX.Tools.NetParamsModify.Windows {
 			
 			pictureBox_min.Click += event_this_minimum;
 			pictureBox_close.Click += event_this_close;
-			pictureBox_min.Click += event_this_minimum;
-			pictureBox_close.Click += event_this_close;
 			pictureBox_help.Click += event_this_help;
 			
 			InitializeSubWindowContainer();
@@ -176,17 +174,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows {
 			}
 		}
 		//========================================================================
-		private int closecount;
-		
 		private void event_this_closing(object sender, FormClosingEventArgs e) {
-			// closecount alternates 1, 0, 1, ... on every closing attempt, whatever the answer, so
-			// every second attempt is cancelled without asking.
-			closecount = (closecount + 1) % 2;
-			if (closecount == 0)
-			{
-				e.Cancel = true;
-				return;
-			}
 			if (DialogResult.Yes != MyMessageBox.ShowDialog(this, rm.GetString("String1"), rm.GetString("String2"), MsgButton.YesNo, MsgType.Info))
 			{
 				e.Cancel = true;
@@ -195,8 +183,9 @@ namespace MINENEX.Tools.NetParamsModify.Windows {
 		//========================================================================       
 		private void event_this_about(object sender, EventArgs e)
 		{
-			FrmAbout frm  = new FrmAbout(this);
-			frm.ShowDialog(this);
+			using (FrmAbout frm  = new FrmAbout(this)) {
+				frm.ShowDialog(this);
+			}
 		}
 		//========================================================================
 		private void event_this_move_MouseDown(object sender, EventArgs e) {

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using System.Text;
 using System.Windows.Forms;
 using MINENEX.LIB.NetLibrary.v5._0;
 namespace MINENEX.LIB.NetLibrary
@@ -354,8 +355,11 @@ namespace MINENEX.LIB.NetLibrary
         #endregion
 
         #region Net_GetSerialNumber 获取设备序列号
+        /// <summary>
+        /// 库把序列号写入调用方的缓冲区：serialNumber 传 new StringBuilder(nSize)。
+        /// </summary>
         [DllImport(dll_name)]
-        public static extern bool Net_GetSerialNumber(uint loginId, ref string serialNumber, int nSize, int nWaitTime = 1500);
+        public static extern bool Net_GetSerialNumber(uint loginId, StringBuilder serialNumber, int nSize, int nWaitTime = 1500);
         #endregion
 
         #region Net_GetDeviceTime 获取设备时间
@@ -487,8 +491,11 @@ namespace MINENEX.LIB.NetLibrary
 
         #region Net_TransJsonByRpc 自定义协议接口
 
+        /// <summary>
+        /// 库把应答写入调用方的缓冲区：outBuffer 传 new StringBuilder((int)outBufSize)。
+        /// </summary>
         [DllImport(dll_name)]
-        public static extern bool Net_TransJsonByRpc(uint loginId, string inBuffer, uint inBufSize, out string outBuffer, uint outBufSize, IntPtr reserved, int waitTime = 3000);
+        public static extern bool Net_TransJsonByRpc(uint loginId, string inBuffer, uint inBufSize, StringBuilder outBuffer, uint outBufSize, IntPtr reserved, int waitTime = 3000);
 
         #endregion
         #endregion

@@ -407,12 +407,8 @@ namespace MINENEX.LIB.NetLibrary
         public int picBufSize;                     // 设置查询图片接收数据 buf 大小，默认值  2*1024*1024
         public int playbackBufSize;                // 设置录像连接接收数据 buf 大小, 默认值  2*1024*1024
 
-        /// <summary>
-        /// reserved is declared as a single byte under a ByValArray attribute, so its marshalled
-        /// size follows from the attribute and the field type, not from the 128 written here.
-        /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 128)]
-        public byte reserved;
+        public byte[] reserved;                    // 保留字段
     }
 
     public struct STU_OUT_MULTI_FILE_DOWNLOAD_PARAM
@@ -603,12 +599,8 @@ namespace MINENEX.LIB.NetLibrary
         public uint minute;                // 分
         public uint second;                // 秒
         public uint millisecond;           // 毫秒
-        /// <summary>
-        /// reserved is declared as a single byte under a ByValArray attribute, so its marshalled
-        /// size follows from the attribute and the field type, not from the 2 written here.
-        /// </summary>
         [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)]
-        public byte reserved;
+        public byte[] reserved;            // 保留字段
     }
 
     public struct STU_TIME_MIN

@@ -81,9 +81,9 @@ namespace MINENEX.Tools.NetParamsModify
 
                 if (newparamskey != null)
                 {
-                    // GetValue returns null when the value is absent. The ToString exception that
-                    // follows is swallowed by the catch below.
-                    language = newparamskey.GetValue("Language").ToString();
+                    // 没有 Language 值时 GetValue 返回 null，按空串处理
+                    language = Convert.ToString(newparamskey.GetValue("Language"));
+                    newparamskey.Close();
                 }
             }
             catch (Exception)
@@ -213,6 +213,7 @@ namespace MINENEX.Tools.NetParamsModify
             // Blocks the calling thread for up to 1000 ms. Ping.Send throws for a null or empty
             // _ipv4 instead of returning a failed reply.
             PingReply reply = pingSender.Send(_ipv4,1000);
+            pingSender.Dispose();
 
             string title, string_PingFailed, string_PingSuccess;
             // Any code not listed, including 0 from a failed registry read, uses the English

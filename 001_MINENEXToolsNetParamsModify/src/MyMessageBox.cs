@@ -21,12 +21,14 @@ namespace MINENEX.Tools.NetParamsModify {
 		/// ShowDialog blocks until the message form closes and returns the button chosen.
 		/// </summary>
 		public static DialogResult ShowDialog(string text, string caption) {
-			FrmMessage frm  = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info);
-			return frm.ShowDialog();
+			using (FrmMessage frm  = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info)) {
+				return frm.ShowDialog();
+			}
 		}
 		public static DialogResult ShowDialog(string text, string caption, MsgButton msgBtn, MsgType msgType) {
-			FrmMessage frm  = new FrmMessage(text, caption, msgBtn, msgType);
-			return frm.ShowDialog();
+			using (FrmMessage frm  = new FrmMessage(text, caption, msgBtn, msgType)) {
+				return frm.ShowDialog();
+			}
 		}
 		//========================================================================
 		public static void Show(Form owner, string text, string caption) {
@@ -38,12 +40,14 @@ namespace MINENEX.Tools.NetParamsModify {
 			frm.Show(owner);
 		}
 		public static DialogResult ShowDialog(Form owner, string text, string caption) {
-			FrmMessage frm  = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info);
-			return frm.ShowDialog(owner);
+			using (FrmMessage frm  = new FrmMessage(text, caption, MsgButton.OK, MsgType.Info)) {
+				return frm.ShowDialog(owner);
+			}
 		}
 		public static DialogResult ShowDialog(Form owner, string text, string caption, MsgButton msgBtn, MsgType msgType) {
-			FrmMessage frm  = new FrmMessage(text, caption, msgBtn, msgType);
-			return frm.ShowDialog(owner);
+			using (FrmMessage frm  = new FrmMessage(text, caption, msgBtn, msgType)) {
+				return frm.ShowDialog(owner);
+			}
 		}
 	}
 }

@@ -148,7 +148,11 @@ namespace MINENEX.Tools.NetParamsModify
                 return true;
             }
             // Blocks the calling thread for up to 1000 ms (0x3e8) while waiting for a reply.
-            IPStatus success = new Ping().Send(ipv4, 0x3e8).Status;
+            IPStatus success;
+            using (Ping ping = new Ping())
+            {
+                success = ping.Send(ipv4, 0x3e8).Status;
+            }
             return (IPStatus.Success != success);
         }
 

@@ -63,9 +63,9 @@ namespace MINENEX.Tools.NetParamsModify.Components
                 RegistryKey NetParamsModify = theLocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\NetParamsModify", false);
                 if (NetParamsModify != null)
                 {
-                    // A key that exists without a Language value makes GetValue return null, so
-                    // ToString throws and the message box below appears.
-                    strLanguage = NetParamsModify.GetValue("Language").ToString();
+                    // 没有 Language 值时 GetValue 返回 null，按空串处理
+                    strLanguage = Convert.ToString(NetParamsModify.GetValue("Language"));
+                    NetParamsModify.Close();
                 }
             }
             catch (Exception e)
@@ -89,7 +89,8 @@ namespace MINENEX.Tools.NetParamsModify.Components
                 RegistryKey NetParamsModify = theLocalMachine.OpenSubKey("SOFTWARE\\WOW6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall\\NetParamsModify", false);
                 if (NetParamsModify != null)
                 {
-                    strLanguage = NetParamsModify.GetValue("Language").ToString();
+                    strLanguage = Convert.ToString(NetParamsModify.GetValue("Language"));
+                    NetParamsModify.Close();
                 }
             }
             catch (Exception e)
@@ -619,8 +620,11 @@ namespace MINENEX.Tools.NetParamsModify.Components
             tmpMenu.Click += event_tsmi_item_click;
             menus.Items.Add(tmpMenu);
 
-            // Replaces the control-wide menu on each right click; the previous strip is not
-            // disposed here.
+            // 每次右键替换整个控件的菜单，先释放上一个
+            if (ContextMenuStrip != null)
+            {
+                ContextMenuStrip.Dispose();
+            }
             ContextMenuStrip = menus;
         }
 
@@ -733,6 +737,10 @@ namespace MINENEX.Tools.NetParamsModify.Components
             menus.Items.Add(tmpMenu);
 
 
+            if (ContextMenuStrip != null)
+            {
+                ContextMenuStrip.Dispose();
+            }
             ContextMenuStrip = menus;
         }
 

@@ -31,7 +31,9 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
 
                 if (newparamskey != null)
                 {
-                    language = newparamskey.GetValue("Language").ToString();
+                    // 没有 Language 值时 GetValue 返回 null，按空串处理
+                    language = Convert.ToString(newparamskey.GetValue("Language"));
+                    newparamskey.Close();
                 }
             }
             catch (Exception ex)

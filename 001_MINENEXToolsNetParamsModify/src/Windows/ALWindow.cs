@@ -1423,6 +1423,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             // coordinates.
             frmOption.Location = new Point(pt.X, pt.Y - frmOption.Height - 1);
             frmOption.ShowDialog();
+            frmOption.Dispose();
         }
 
         private void toolStripMenuItem_clear_info_Click(object sender, EventArgs e)
@@ -1625,10 +1626,9 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 || pswd.Contains('\\'))
             {
                 MyMessageBox.Show(this.rm.GetString("String30"), string15);
-                // The last character is removed, because that is where a typed character lands.
-                // The caret is placed at the new end, which is 0 when one character was typed.
-                textBox_jh_pswd1.Text = pswd.Length > 1? pswd.Substring(0, pswd.Length - 1) : "";
-                textBox_jh_pswd1.SelectionStart = pswd.Length - 1;
+                // 去掉不允许的字符（键入或粘贴在任何位置），其余字符保留；光标放在末尾
+                textBox_jh_pswd1.Text = Regex.Replace(pswd, @"[\f\r\n\""':&\/\\]", "");
+                textBox_jh_pswd1.SelectionStart = textBox_jh_pswd1.TextLength;
             }
         }
 
@@ -1639,8 +1639,8 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 || pswd.Contains('\\'))
             {
                 MyMessageBox.Show(this.rm.GetString("String31"), string15);
-                textBox_jh_pswd2.Text = pswd.Length > 1 ? pswd.Substring(0, pswd.Length - 1) : "";
-                textBox_jh_pswd2.SelectionStart = pswd.Length - 1;
+                textBox_jh_pswd2.Text = Regex.Replace(pswd, @"[\f\r\n\""':&\/\\]", "");
+                textBox_jh_pswd2.SelectionStart = textBox_jh_pswd2.TextLength;
             }
         }
         #endregion

@@ -217,8 +217,10 @@ public class JobTests
             for (int i = 0; i < 2; i++)
             {
                 app.Main.BeginInvoke(new Action(app.Main.Close));
+                FrmMessage box = app.Dialog<FrmMessage>();
                 app.Answer("button_cancel");
-                App.Until(() => !App.Forms<FrmMessage>().Any());
+                // 消息框在 ShowDialog 返回后才销毁，关闭事件到此处理完
+                App.Until(() => box.IsDisposed);
             }
             app.Click(close);
             app.Answer("button_ok");

@@ -32,12 +32,9 @@ namespace MINENEX.Tools.PFTemplateCreator
             this.comboBox_frmInit_lang.SelectedIndexChanged += new EventHandler(this.comboBox_frmInit_lang_SelectedIndexChanged);
             // The combo box index follows the Items order from resources: 0, 1, 2. Any CurrentLang
             // other than the three names shown falls back to index 0. Setting SelectedIndex after
-            // the handler is attached fires it, so the startup language is applied at once.
+            // the handler is attached fires it, so the startup language and the page's texts are
+            // applied at once.
             this.comboBox_frmInit_lang.SelectedIndex = Program.Translator.CurrentLang == "SimplifiedChiness" ? 0 : (Program.Translator.CurrentLang == "TraditionalChiness" ? 1 : (Program.Translator.CurrentLang == "English" ? 2 : 0));
-
-            this.Text = Program.Translator.Do("起始页");
-            this.label_frmInit_select_lang.Text = Program.Translator.Do("选择语言");
-            this.button_frmInit_access.Text = Program.Translator.Do("开始访问");
         }
 
         /// <summary>

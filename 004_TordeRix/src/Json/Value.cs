@@ -352,11 +352,12 @@ namespace TordeRix.Json
         public override string ToString()
         {
             // Prints JSON true/false, with or without a name. A value emptied by Clear prints as null.
+            string text = (value ?? "null").ToString().ToLower();
             if (string.IsNullOrEmpty(name))
             {
-                return (value ?? "null").ToString().ToLower();
+                return text;
             }
-            return string.Format("\"{0}\" : {1}", Escape(name), (value ?? "null").ToString().ToLower());
+            return string.Format("\"{0}\" : {1}", Escape(name), text);
         }
     }
 

@@ -65,7 +65,7 @@ namespace TordeRix.Office
                 content += "\r\n";
             }
 
-            return MyFile.Write(_filename, (object)content, System.Text.Encoding.Default, _FileWriteType.AllText);
+            return MyFile.Write(_filename, content, System.Text.Encoding.Default, _FileWriteType.AllText);
         }
 
         public bool CreateHeaders(string[] headerArray)

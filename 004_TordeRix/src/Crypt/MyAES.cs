@@ -92,8 +92,6 @@ namespace TordeRix.Crypt
         /// </summary>
         public static string DecryptFromBytes(byte[] bytes, string key, System.Text.Encoding encoding, AESCipherMode cipherMode, AESPaddingMode paddingMode, bool isKeyHex = false)
         {
-            byte[] contentBytes = bytes;
-
             byte[] keyBytes = null;
             if (isKeyHex == false)
             {
@@ -108,7 +106,7 @@ namespace TordeRix.Crypt
             var rijndaelManaged = new RijndaelManaged() { Key = keyBytes, IV = new byte[16], Mode = (CipherMode)cipherMode, Padding = (PaddingMode)paddingMode };
             ICryptoTransform cryptoTransform = rijndaelManaged.CreateDecryptor();
 
-            byte[] resultBytes = cryptoTransform.TransformFinalBlock(contentBytes, 0, contentBytes.Length);
+            byte[] resultBytes = cryptoTransform.TransformFinalBlock(bytes, 0, bytes.Length);
             string resultString = encoding.GetString(resultBytes);
             return resultString;
         }

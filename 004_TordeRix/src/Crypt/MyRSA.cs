@@ -12,16 +12,13 @@ namespace TordeRix.Crypt
 
         public static string EncryptToBase64(string source, Encoding encoding)
         {
-            RSACryptoServiceProvider provider = _provider;
-            byte[] encryData = provider.Encrypt(encoding.GetBytes(source), false); ;//加密
+            byte[] encryData = _provider.Encrypt(encoding.GetBytes(source), false); ;//加密
             return Convert.ToBase64String(encryData);
         }
         public static string DecryptFromBase64(string source, Encoding encoding)
         {
-            RSACryptoServiceProvider priProvider = _provider;
-
             byte[] encryptedData = Convert.FromBase64String(source);
-            byte[] decryptBytes = priProvider.Decrypt(encryptedData, false);//解密
+            byte[] decryptBytes = _provider.Decrypt(encryptedData, false);//解密
             return encoding.GetString(decryptBytes);
         }
 

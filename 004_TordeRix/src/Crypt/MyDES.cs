@@ -73,7 +73,7 @@ namespace TordeRix.Crypt
         /// <returns>明文；失败（密文不是十六进制、密钥不对等）时返回 null</returns>
         public string Decrypt(string pToDecrypt)
         {
-            MemoryStream msr_1 = new MemoryStream();
+            MemoryStream ms = new MemoryStream();
             try
             {
                 DESCryptoServiceProvider des = new DESCryptoServiceProvider();
@@ -88,14 +88,14 @@ namespace TordeRix.Crypt
                 des.Key = ASCIIEncoding.UTF8.GetBytes(_key);
                 des.IV = ASCIIEncoding.UTF8.GetBytes(_key);
                 //定义将数据流链接到加密转换的流
-                CryptoStream cs = new CryptoStream(msr_1, des.CreateDecryptor(), CryptoStreamMode.Write);
+                CryptoStream cs = new CryptoStream(ms, des.CreateDecryptor(), CryptoStreamMode.Write);
                 cs.Write(inputByteArray, 0, inputByteArray.Length);
                 cs.FlushFinalBlock();
             }
             catch
             { return null; }
             //得到解密字符串。
-            return System.Text.Encoding.UTF8.GetString(msr_1.ToArray());
+            return System.Text.Encoding.UTF8.GetString(ms.ToArray());
         }
     }
 }

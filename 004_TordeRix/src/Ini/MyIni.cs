@@ -70,7 +70,7 @@ namespace TordeRix.Ini
           uint size,
           string filename
           );
-        uint maxFiledSize_M = 1024;
+        uint _maxFieldSize = 1024;
         [DllImport("kernel32.dll", EntryPoint = "WritePrivateProfileString")]
         static extern int WritePrivateProfileString(
                 string section,
@@ -103,8 +103,8 @@ namespace TordeRix.Ini
         /// </summary>
         public uint MaxFieldSize
         {
-            get { return this.maxFiledSize_M; }
-            set { this.maxFiledSize_M = value; }
+            get { return this._maxFieldSize; }
+            set { this._maxFieldSize = value; }
         }
 
 
@@ -178,8 +178,8 @@ namespace TordeRix.Ini
             if (File.Exists(this._filename) == false)
                 return defaultValue;
 
-            StringBuilder sb = new StringBuilder((int)this.maxFiledSize_M);
-            GetPrivateProfileString(section, key, defaultValue, sb, this.maxFiledSize_M, this._filename);
+            StringBuilder sb = new StringBuilder((int)this._maxFieldSize);
+            GetPrivateProfileString(section, key, defaultValue, sb, this._maxFieldSize, this._filename);
 
             if (sb.Length == 0)
                 return defaultValue;

@@ -254,9 +254,9 @@ namespace TordeRix.Xml
                 xmlDoc.AppendChild(dec);
 
                 //建立一个节点对象，参数为字符串类型，值:root
-                XmlNode node1 = xmlDoc.CreateNode(XmlNodeType.Element, root, null);
+                XmlNode rootNode = xmlDoc.CreateNode(XmlNodeType.Element, root, null);
                 //将节点添加到文档对象中
-                xmlDoc.AppendChild(node1);
+                xmlDoc.AppendChild(rootNode);
 
                 xmlDoc.Save(xmlPath);
                 return true;

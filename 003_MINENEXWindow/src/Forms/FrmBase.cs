@@ -137,7 +137,7 @@ namespace MINENEX.Window.Forms
             // itself handles the message sent next. The cursor goes back to default once
             // SendMessage returns.
             WndWin32Api.ReleaseCapture();
-            WndWin32Api.SendMessage(this.Handle, 274 , 61458, 0);
+            WndWin32Api.SendMessage(this.Handle, WndWin32Api.WM_SYSCOMMAND, WndWin32Api.SC_MOVE + WndWin32Api.HTCAPTION, 0);
             this.Cursor = Cursors.Default;
         }
 

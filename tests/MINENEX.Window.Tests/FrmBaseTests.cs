@@ -77,23 +77,23 @@ namespace MINENEX.Window.Tests
                 Application.DoEvents();
                 Label title = Ui.Find<Label>(f, "label_title");
                 Point start = f.Location, p = title.PointToScreen(new Point(5, 5));
-                IntPtr x = XOpenDisplay(IntPtr.Zero);
-                XTestFakeMotionEvent(x, -1, p.X, p.Y, 0);
-                XTestFakeButtonEvent(x, 1, true, 0);
-                XFlush(x);
+                IntPtr display = XOpenDisplay(IntPtr.Zero);
+                XTestFakeMotionEvent(display, -1, p.X, p.Y, 0);
+                XTestFakeButtonEvent(display, 1, true, 0);
+                XFlush(display);
                 Thread mover = new Thread(() =>
                 {
                     Thread.Sleep(200);
-                    XTestFakeMotionEvent(x, -1, p.X + 100, p.Y + 50, 0);
-                    XFlush(x);
+                    XTestFakeMotionEvent(display, -1, p.X + 100, p.Y + 50, 0);
+                    XFlush(display);
                     Thread.Sleep(200);
-                    XTestFakeButtonEvent(x, 1, false, 0);
-                    XFlush(x);
+                    XTestFakeButtonEvent(display, 1, false, 0);
+                    XFlush(display);
                 });
                 mover.Start();
                 Ui.Raise(title, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
                 mover.Join();
-                XCloseDisplay(x);
+                XCloseDisplay(display);
                 for (int i = 0; i < 100 && f.Location == start; i++)
                 {
                     Application.DoEvents();

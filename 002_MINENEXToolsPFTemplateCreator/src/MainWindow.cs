@@ -270,18 +270,11 @@ namespace MINENEX.Tools.PFTemplateCreator
 
         private void InvokeEnableControls(bool bStart)
         {
-            Action invokeMethod = null;
-
             if (InvokeRequired)
             {
-                if (invokeMethod == null)
-                {
-                    invokeMethod = new Action(() => { this.EnableControls(bStart); });
-                }
-
                 // Invoke is synchronous. The worker waits until the UI thread has applied the
                 // change, so log lines keep their order.
-                Invoke(invokeMethod);
+                Invoke(new Action(() => { this.EnableControls(bStart); }));
             }
             else
             {
@@ -291,16 +284,9 @@ namespace MINENEX.Tools.PFTemplateCreator
 
         private void InvokeAppendInfo(string info, bool bShowTime = true, bool bWriteLog = true)
         {
-            Action invokeMethod = null;
-
             if (InvokeRequired)
             {
-                if (invokeMethod == null)
-                {
-                    invokeMethod = new Action(() => { this.AppendInfo(info, bShowTime, bWriteLog); });
-                }
-
-                Invoke(invokeMethod);
+                Invoke(new Action(() => { this.AppendInfo(info, bShowTime, bWriteLog); }));
             }
             else
             {

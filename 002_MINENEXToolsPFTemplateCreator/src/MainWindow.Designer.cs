@@ -49,7 +49,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             this.button_open_folder = new System.Windows.Forms.Button();
             this.button_string_format_setting = new System.Windows.Forms.Button();
             this.richTextBox_help = new System.Windows.Forms.RichTextBox();
-            this.label1 = new System.Windows.Forms.Label();
+            this.label_mainwnd_sample_note = new System.Windows.Forms.Label();
             this.groupBox_set.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -310,13 +310,13 @@ namespace MINENEX.Tools.PFTemplateCreator
             this.richTextBox_help.TabIndex = 28;
             this.richTextBox_help.Text = "";
             // 
-            // label1
+            // label_mainwnd_sample_note
             // 
-            this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(119, 164);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(0, 12);
-            this.label1.TabIndex = 29;
+            this.label_mainwnd_sample_note.AutoSize = true;
+            this.label_mainwnd_sample_note.Location = new System.Drawing.Point(119, 164);
+            this.label_mainwnd_sample_note.Name = "label_mainwnd_sample_note";
+            this.label_mainwnd_sample_note.Size = new System.Drawing.Size(0, 12);
+            this.label_mainwnd_sample_note.TabIndex = 29;
             // 
             // MainWindow
             // 
@@ -324,7 +324,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.Color.Gray;
             this.ClientSize = new System.Drawing.Size(1016, 577);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label_mainwnd_sample_note);
             this.Controls.Add(this.richTextBox_help);
             this.Controls.Add(this.button_string_format_setting);
             this.Controls.Add(this.button_open_folder);
@@ -382,6 +382,6 @@ namespace MINENEX.Tools.PFTemplateCreator
         private System.Windows.Forms.Button button_open_folder;
         private System.Windows.Forms.Button button_string_format_setting;
         private System.Windows.Forms.RichTextBox richTextBox_help;
-        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.Label label_mainwnd_sample_note;
     }
 }

@@ -89,7 +89,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             comboBox_template_type.Items.Add(Program.Translator.Do("门禁面板机人员人脸入库模板"));
             comboBox_template_type.Items.Add(Program.Translator.Do("完整模板"));
 
-            label1.Text = Program.Translator.Do("(底库图片名称格式需与此一致，且禁止使用下划线)");
+            label_mainwnd_sample_note.Text = Program.Translator.Do("(底库图片名称格式需与此一致，且禁止使用下划线)");
             label_mainwnd_format_string.Text = Program.Translator.Do("人脸图片名称的格式化字符串");
             label_mainwnd_encoding.Text = Program.Translator.Do("编码类型");
             label_mainwnd_name_split.Text = Program.Translator.Do("名称分隔符");

@@ -70,29 +70,29 @@ namespace MINENEX.Tools.PFTemplateCreator
         /// <summary>
         /// 字段格式替换
         /// </summary>
-        public Dictionary<EM_NAME_FILED, String> EnumToStringFormatCharsDic = new Dictionary<EM_NAME_FILED, String>();
+        public Dictionary<EM_NAME_FILED, String> EnumToSampleStringDic = new Dictionary<EM_NAME_FILED, String>();
 
         public MyStringFormat()
         {
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Index] = Program.Translator.Do("1");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Name] = Program.Translator.Do("王二");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Sex] = Program.Translator.Do("男");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.BirthDate] = Program.Translator.Do("2000-01-01");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Code] = Program.Translator.Do("编号");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.CertificationType] = Program.Translator.Do("身份证");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.PersonType] = Program.Translator.Do("默认内部人员(填1)");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.AccessGroup] = Program.Translator.Do("默认权限组");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Department] = Program.Translator.Do("一级部门-二级部门");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Country] = Program.Translator.Do("中国");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Province] = Program.Translator.Do("浙江省");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.City] = Program.Translator.Do("杭州市");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.CardNo] = Program.Translator.Do("卡号");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.CardDeadline] = Program.Translator.Do("2099-1-1");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Floor] = Program.Translator.Do("1层;2层(使用分号间隔)");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.CertificationNo] = Program.Translator.Do("身份证号");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.CustomInfo] = Program.Translator.Do("自定义描述");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.Status] = Program.Translator.Do("人员启用状态(0禁用,1启用，默认1)");
-            EnumToStringFormatCharsDic[EM_NAME_FILED.UnderLine] = @"_";
+            EnumToSampleStringDic[EM_NAME_FILED.Index] = Program.Translator.Do("1");
+            EnumToSampleStringDic[EM_NAME_FILED.Name] = Program.Translator.Do("王二");
+            EnumToSampleStringDic[EM_NAME_FILED.Sex] = Program.Translator.Do("男");
+            EnumToSampleStringDic[EM_NAME_FILED.BirthDate] = Program.Translator.Do("2000-01-01");
+            EnumToSampleStringDic[EM_NAME_FILED.Code] = Program.Translator.Do("编号");
+            EnumToSampleStringDic[EM_NAME_FILED.CertificationType] = Program.Translator.Do("身份证");
+            EnumToSampleStringDic[EM_NAME_FILED.PersonType] = Program.Translator.Do("默认内部人员(填1)");
+            EnumToSampleStringDic[EM_NAME_FILED.AccessGroup] = Program.Translator.Do("默认权限组");
+            EnumToSampleStringDic[EM_NAME_FILED.Department] = Program.Translator.Do("一级部门-二级部门");
+            EnumToSampleStringDic[EM_NAME_FILED.Country] = Program.Translator.Do("中国");
+            EnumToSampleStringDic[EM_NAME_FILED.Province] = Program.Translator.Do("浙江省");
+            EnumToSampleStringDic[EM_NAME_FILED.City] = Program.Translator.Do("杭州市");
+            EnumToSampleStringDic[EM_NAME_FILED.CardNo] = Program.Translator.Do("卡号");
+            EnumToSampleStringDic[EM_NAME_FILED.CardDeadline] = Program.Translator.Do("2099-1-1");
+            EnumToSampleStringDic[EM_NAME_FILED.Floor] = Program.Translator.Do("1层;2层(使用分号间隔)");
+            EnumToSampleStringDic[EM_NAME_FILED.CertificationNo] = Program.Translator.Do("身份证号");
+            EnumToSampleStringDic[EM_NAME_FILED.CustomInfo] = Program.Translator.Do("自定义描述");
+            EnumToSampleStringDic[EM_NAME_FILED.Status] = Program.Translator.Do("人员启用状态(0禁用,1启用，默认1)");
+            EnumToSampleStringDic[EM_NAME_FILED.UnderLine] = @"_";
         }
 
         /// <summary>
@@ -780,7 +780,7 @@ namespace MINENEX.Tools.PFTemplateCreator
             if (curNameFiledStringFormat.Count == 0) { return false; }
             for (int i = 0; i < curNameFiledStringFormat.Count; ++i)
             {
-                sample +=  EnumToStringFormatCharsDic[curNameFiledStringFormat[i]];
+                sample +=  EnumToSampleStringDic[curNameFiledStringFormat[i]];
             }
             sample += "\r\n";
             sample = sample.Replace('_', ',');

@@ -23,69 +23,69 @@ namespace MINENEX.Tools.NetParamsModify.Windows
     public class ALWindow : SubBaseWindow, IWindows.IALWindow
     {
         private ResourceManager rm;
-        private String string1;
-        private String string2;
-        private String string3;
-        private String string4;
-        private String string5;
-        private String string6;
-        private String string7;
-        private String string8;
-        private String string9;
-        private String string10;
-        private String string11;
-        private String string12;
-        private String string13;
-        private String string14;
-        private String string15;
-        private String string16;
-        private String string17;
-        private String string18;
-        private String string19;
-        private String string20;
-        private String string21;
-        private String string22;
-        private String string23;
-        private String string24;
-        private String string25;
-        private String string26;
-        private String string27;
-        private String string28;
-        private String string29;
+        private String activateCancelledText;
+        private String activateUnsupportedFormat;
+        private String alreadyActivatedFormat;
+        private String activateFailedFormat;
+        private String activateSucceededFormat;
+        private String modifyStoppedBeforeStartText;
+        private String ipInUseFormat;
+        private String modifyStoppedText;
+        private String panelWithoutDeviceText;
+        private String modifyUnsupportedFormat;
+        private String notActivatedSkippedFormat;
+        private String modifyFailedFormat;
+        private String modifySucceededFormat;
+        private String modifyDoneSearchAgainText;
+        private String promptCaption;
+        private String unicastSearchStartFormat;
+        private String rangeSearchStartFormat;
+        private String unicastSearchEndFormat;
+        private String rangeSearchEndFormat;
+        private String unknownProtocolFormat;
+        private String activateFirstFormat;
+        private String passwordEmptyText;
+        private String passwordBadCharText;
+        private String passwordTooShortText;
+        private String passwordMismatchText;
+        private String noDeviceCheckedText;
+        private String panelPasswordInvalidText;
+        private String panelAddressZeroText;
+        private String gatewayOtherSubnetText;
         public ALWindow()
         {
             // ResourceManager.GetString returns null for a missing key, and every message below is
             // formatted from these strings.
             rm = new ResourceManager(typeof(ALWindow));
-            string1 = rm.GetString("String1");
-            string2 = rm.GetString("String2");
-            string3 = rm.GetString("String3");
-            string4 = rm.GetString("String4");
-            string5 = rm.GetString("String5");
-            string6 = rm.GetString("String6");
-            string7 = rm.GetString("String7");
-            string8 = rm.GetString("String8");
-            string9 = rm.GetString("String9");
-            string10 = rm.GetString("String10");
-            string11 = rm.GetString("String11");
-            string12 = rm.GetString("String12");
-            string13 = rm.GetString("String13");
-            string14 = rm.GetString("String14");
-            string15 = rm.GetString("String15");
-            string16 = rm.GetString("String16");
-            string17 = rm.GetString("String17");
-            string18 = rm.GetString("String18");
-            string19 = rm.GetString("String19");
-            string20 = rm.GetString("String20");
-            string21 = rm.GetString("String21");
-            string22 = rm.GetString("String22");
-            string23 = rm.GetString("String23");
-            string24 = rm.GetString("String24");
-            string25 = rm.GetString("String25");
-            string26 = rm.GetString("String26");
-            string27 = rm.GetString("String27");
-            string28 = rm.GetString("String28");
-            string29 = rm.GetString("String29");
+            activateCancelledText = rm.GetString("String1");
+            activateUnsupportedFormat = rm.GetString("String2");
+            alreadyActivatedFormat = rm.GetString("String3");
+            activateFailedFormat = rm.GetString("String4");
+            activateSucceededFormat = rm.GetString("String5");
+            modifyStoppedBeforeStartText = rm.GetString("String6");
+            ipInUseFormat = rm.GetString("String7");
+            modifyStoppedText = rm.GetString("String8");
+            panelWithoutDeviceText = rm.GetString("String9");
+            modifyUnsupportedFormat = rm.GetString("String10");
+            notActivatedSkippedFormat = rm.GetString("String11");
+            modifyFailedFormat = rm.GetString("String12");
+            modifySucceededFormat = rm.GetString("String13");
+            modifyDoneSearchAgainText = rm.GetString("String14");
+            promptCaption = rm.GetString("String15");
+            unicastSearchStartFormat = rm.GetString("String16");
+            rangeSearchStartFormat = rm.GetString("String17");
+            unicastSearchEndFormat = rm.GetString("String18");
+            rangeSearchEndFormat = rm.GetString("String19");
+            unknownProtocolFormat = rm.GetString("String20");
+            activateFirstFormat = rm.GetString("String21");
+            passwordEmptyText = rm.GetString("String22");
+            passwordBadCharText = rm.GetString("String23");
+            passwordTooShortText = rm.GetString("String24");
+            passwordMismatchText = rm.GetString("String25");
+            noDeviceCheckedText = rm.GetString("String26");
+            panelPasswordInvalidText = rm.GetString("String27");
+            panelAddressZeroText = rm.GetString("String28");
+            gatewayOtherSubnetText = rm.GetString("String29");
 
             InitializeComponent();
             // This must follow InitializeComponent because it wires deviceListView to this window.
@@ -854,7 +854,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 // an activation already in progress finishes first.
                 if(_isStopActivate)
                 {
-                    AddInfo(string1);
+                    AddInfo(activateCancelledText);
                     EnableWhenActivate(false);
                     break;
                 }
@@ -862,26 +862,26 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 // Only devices of this protocol type are activated; others are logged and skipped.
                 if (NetClient.NET_SEARCH_PROTOCOL_TYPE.PT_DAHUA != device._SearchProtocolType)
                 {
-                    szInfo = string.Format(string2, device._Ipv4, device._MAC);
+                    szInfo = string.Format(activateUnsupportedFormat, device._Ipv4, device._MAC);
                     AddInfo(szInfo);
                     continue;
                 }
 
                 if (device._Activated)
                 {
-                    szInfo = string.Format(string3, device._Ipv4, device._MAC);
+                    szInfo = string.Format(alreadyActivatedFormat, device._Ipv4, device._MAC);
                     AddInfo(szInfo);
                     continue;
                 }
 
                 if (!ActivateDeivce(device))
                 {
-                    szInfo = string.Format(string4, device._Ipv4, device._MAC);
+                    szInfo = string.Format(activateFailedFormat, device._Ipv4, device._MAC);
                     AddInfo(szInfo);
                     continue;
                 }
 
-                szInfo = string.Format(string5, device._Ipv4, device._MAC);
+                szInfo = string.Format(activateSucceededFormat, device._Ipv4, device._MAC);
                 AddInfo(szInfo);
             }
             // This also runs after a cancel, so every batch ends with a fresh search, which clears
@@ -1132,14 +1132,14 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             {
                 if (_isStopModify)
                 {
-                    AddInfo(string6);
+                    AddInfo(modifyStoppedBeforeStartText);
                     EnableWhenModify(false);
                     return;
                 }
 
                 if(!ipv4Params.CheckPing())
                 {
-                    AddInfo(string.Format(string7, ipv4Params.IPv4));
+                    AddInfo(string.Format(ipInUseFormat, ipv4Params.IPv4));
                     ipv4Params.SetBackColor(Color.Red);
                     ipv4Params.FocusItem(0);
                     EnableWhenModify(false);
@@ -1156,7 +1156,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                     // asked.
                     if (_isStopModify)
                     {
-                        AddInfo(string8);
+                        AddInfo(modifyStoppedText);
                         EnableWhenModify(false);
                         break;
                     }
@@ -1164,14 +1164,14 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                     Device device = ipv4Params.Tag as Device;
                     if (null == device)
                     {
-                        AddInfo(string9);
+                        AddInfo(panelWithoutDeviceText);
                         ipv4Params.SetBackColor(Color.Red);
                         continue;
                     }
 
                     if (NetClient.NET_SEARCH_PROTOCOL_TYPE.PT_DAHUA != device._SearchProtocolType)
                     {
-                        szInfo = string.Format(string10, device._MAC);
+                        szInfo = string.Format(modifyUnsupportedFormat, device._MAC);
                         AddInfo(szInfo);
                         ipv4Params.SetBackColor(Color.Red);
                         continue;
@@ -1179,7 +1179,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
 
                     if (!device._Activated)
                     {
-                        szInfo = string.Format(string11, device._MAC);
+                        szInfo = string.Format(notActivatedSkippedFormat, device._MAC);
                         AddInfo(szInfo);
                         ipv4Params.SetBackColor(Color.Red);
                         continue;
@@ -1187,13 +1187,13 @@ namespace MINENEX.Tools.NetParamsModify.Windows
 
                     if (!ModifyDevice(ipv4Params))
                     {
-                        szInfo = string.Format(string12, device._MAC);
+                        szInfo = string.Format(modifyFailedFormat, device._MAC);
                         AddInfo(szInfo);
                         ipv4Params.SetBackColor(Color.Red);
                         continue;
                     }
 
-                    szInfo = string.Format(string13, device._MAC);
+                    szInfo = string.Format(modifySucceededFormat, device._MAC);
                     AddInfo(szInfo);
                     ipv4Params.SetBackColor(Color.Green);
                 }
@@ -1201,7 +1201,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 EnableWhenModify(false);
                 // Answering Yes restarts the search, which clears the device list and every
                 // parameter panel.
-                if (DialogResult.Yes == MyMessageBox.ShowDialog(string14, string15, Dialogs.MsgButton.YesNo, Dialogs.MsgType.Info))
+                if (DialogResult.Yes == MyMessageBox.ShowDialog(modifyDoneSearchAgainText, promptCaption, Dialogs.MsgButton.YesNo, Dialogs.MsgType.Info))
                 {
                     StartSearchDevices();
                 }
@@ -1220,11 +1220,11 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             // For a single address, the message also names that address.
             if(param.ipNum == 1)
             {
-                AddInfo(string.Format(string16,param.ip, param.fstIp));
+                AddInfo(string.Format(unicastSearchStartFormat,param.ip, param.fstIp));
             }
             else
             {
-                AddInfo(string.Format(string17, param.ip));
+                AddInfo(string.Format(rangeSearchStartFormat, param.ip));
             }
             
             IntPtr szIpv4 = IntPtr.Zero;
@@ -1247,11 +1247,11 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             param.info = IntPtr.Zero;
             if (param.ipNum == 1)
             {
-                AddInfo(string.Format(string18, param.ip, param.fstIp));
+                AddInfo(string.Format(unicastSearchEndFormat, param.ip, param.fstIp));
             }
             else
             {
-                AddInfo(string.Format(string19, param.ip));
+                AddInfo(string.Format(rangeSearchEndFormat, param.ip));
             }
         }
         private void event_net_disconnect(int loginId, string ip, int port, IntPtr user)
@@ -1461,14 +1461,14 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             // message box.
             if(NetClient.NET_SEARCH_PROTOCOL_TYPE.PT_UNKNOWN == device._SearchProtocolType)
             {
-                ShowNotify(string.Format(string20, device._Ipv4, device._MAC), false);
+                ShowNotify(string.Format(unknownProtocolFormat, device._Ipv4, device._MAC), false);
                 e.Item.Checked = false;
                 return;
             }
             else if (NetClient.NET_SEARCH_PROTOCOL_TYPE.PT_DAHUA == device._SearchProtocolType
                 && !device._Activated)
             {
-                ShowNotify(string.Format(string21, device._Ipv4, device._MAC), false);
+                ShowNotify(string.Format(activateFirstFormat, device._Ipv4, device._MAC), false);
                 e.Item.Checked = false;
                 return;
             }
@@ -1502,7 +1502,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             if (string.IsNullOrEmpty(textBox_jh_pswd1.Text)
                 || string.IsNullOrEmpty(textBox_jh_pswd2.Text))
             {
-                MyMessageBox.Show(string22, string15);
+                MyMessageBox.Show(passwordEmptyText, promptCaption);
                 return;
             }
             string pswd1 = textBox_jh_pswd1.Text;
@@ -1511,7 +1511,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             if (Regex.Match(pswd1, @"[\f\r\n\""':&\/]").Success
                 || pswd1.Contains('\\'))
             {
-                MyMessageBox.Show(string23, string15);
+                MyMessageBox.Show(passwordBadCharText, promptCaption);
                 textBox_jh_pswd1.Text = "";
                 textBox_jh_pswd1.Focus();
                 return;
@@ -1520,7 +1520,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             // it can be extended.
             if (8 > pswd1.Length)
             {
-                MyMessageBox.Show(string24, string15);
+                MyMessageBox.Show(passwordTooShortText, promptCaption);
                 textBox_jh_pswd1.Focus();
                 textBox_jh_pswd1.SelectionStart = textBox_jh_pswd1.TextLength;
                 return;
@@ -1528,7 +1528,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             string pswd2 = textBox_jh_pswd2.Text;
             if (pswd1 != pswd2)
             {
-                MyMessageBox.Show(string25, string15);
+                MyMessageBox.Show(passwordMismatchText, promptCaption);
                 textBox_jh_pswd2.Focus();
                 textBox_jh_pswd2.SelectAll();
                 return;
@@ -1537,7 +1537,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             InitSelectedDevices();
             if (0 == _selectedDevices.Count)
             {
-                MyMessageBox.Show(string26, string15);
+                MyMessageBox.Show(noDeviceCheckedText, promptCaption);
                 return;
             }
             MyInvokeHandler myInvokeHandler = ActivateDevicesFunc;
@@ -1568,7 +1568,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 // shown light gray and focused, and nothing is sent.
                 if (!ipv4Params.CheckPassword())
                 {
-                    MyMessageBox.Show(string27, string15);
+                    MyMessageBox.Show(panelPasswordInvalidText, promptCaption);
                     ipv4Params.SetBackColor(Color.LightGray);
                     ipv4Params.FocusItem(0);
                     EnableWhenModify(false);
@@ -1576,7 +1576,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 }
                 if (!ipv4Params.CheckIpv4Params())
                 {
-                    MyMessageBox.Show(string28, string15);
+                    MyMessageBox.Show(panelAddressZeroText, promptCaption);
                     ipv4Params.SetBackColor(Color.LightGray);
                     ipv4Params.FocusItem(0);
                     EnableWhenModify(false);
@@ -1585,7 +1585,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 }
                 if(!ipv4Params.CheckIPMaskGateway())
                 {
-                    MyMessageBox.Show(string29, string15);
+                    MyMessageBox.Show(gatewayOtherSubnetText, promptCaption);
                     ipv4Params.SetBackColor(Color.LightGray);
                     ipv4Params.FocusItem(0);
                     EnableWhenModify(false);
@@ -1625,7 +1625,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             if (Regex.Match(pswd, @"[\f\r\n\""':&\/]").Success 
                 || pswd.Contains('\\'))
             {
-                MyMessageBox.Show(this.rm.GetString("String30"), string15);
+                MyMessageBox.Show(this.rm.GetString("String30"), promptCaption);
                 // 去掉不允许的字符（键入或粘贴在任何位置），其余字符保留；光标放在末尾
                 textBox_jh_pswd1.Text = Regex.Replace(pswd, @"[\f\r\n\""':&\/\\]", "");
                 textBox_jh_pswd1.SelectionStart = textBox_jh_pswd1.TextLength;
@@ -1638,7 +1638,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             if (Regex.Match(pswd, @"[\f\r\n\""':&\/]").Success
                 || pswd.Contains('\\'))
             {
-                MyMessageBox.Show(this.rm.GetString("String31"), string15);
+                MyMessageBox.Show(this.rm.GetString("String31"), promptCaption);
                 textBox_jh_pswd2.Text = Regex.Replace(pswd, @"[\f\r\n\""':&\/\\]", "");
                 textBox_jh_pswd2.SelectionStart = textBox_jh_pswd2.TextLength;
             }
@@ -1729,7 +1729,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 label_info.Text = info;
                 if (bMsgBox)
                 {
-                    MyMessageBox.Show(info, string15);
+                    MyMessageBox.Show(info, promptCaption);
                 }
             }));
         }

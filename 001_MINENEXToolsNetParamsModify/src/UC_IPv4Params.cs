@@ -19,19 +19,19 @@ namespace MINENEX.Tools.NetParamsModify
     public class UC_IPv4Params : UserControl
     {
         private ResourceManager rm;
-        private string string1;
-        private string string2;
-        private string string3;
-        private string string4;
-        private string string5;
-        private string string6;
-        private string string7;
-        private string string8;
-        private string string9;
-        private string string10;
-        private string string11;
-        private string string12;
-        private string string13;
+        private string promptCaption;
+        private string addressZeroText;
+        private string addressFirstZeroText;
+        private string addressLoopbackText;
+        private string addressBroadcastText;
+        private string maskZeroText;
+        private string maskFirstZeroText;
+        private string maskLoopbackText;
+        private string maskBroadcastText;
+        private string gatewayZeroText;
+        private string gatewayFirstZeroText;
+        private string gatewayLoopbackText;
+        private string gatewayBroadcastText;
         private IContainer components;
         private IPCtrl ipCtrl_ipv4_default_gateway;
         private IPCtrl ipCtrl_ipv4_submask;
@@ -52,19 +52,19 @@ namespace MINENEX.Tools.NetParamsModify
             // String6–9 to the mask and String10–13 to the gateway, in the order: all zero, first
             // octet 0, first octet 127, all 255.
             this.rm = new ResourceManager(typeof(UC_IPv4Params));
-            this.string1 = this.rm.GetString("String1");
-            this.string2 = this.rm.GetString("String2");
-            this.string3 = this.rm.GetString("String3");
-            this.string4 = this.rm.GetString("String4");
-            this.string5 = this.rm.GetString("String5");
-            this.string6 = this.rm.GetString("String6");
-            this.string7 = this.rm.GetString("String7");
-            this.string8 = this.rm.GetString("String8");
-            this.string9 = this.rm.GetString("String9");
-            this.string10 = this.rm.GetString("String10");
-            this.string11 = this.rm.GetString("String11");
-            this.string12 = this.rm.GetString("String12");
-            this.string13 = this.rm.GetString("String13");
+            this.promptCaption = this.rm.GetString("String1");
+            this.addressZeroText = this.rm.GetString("String2");
+            this.addressFirstZeroText = this.rm.GetString("String3");
+            this.addressLoopbackText = this.rm.GetString("String4");
+            this.addressBroadcastText = this.rm.GetString("String5");
+            this.maskZeroText = this.rm.GetString("String6");
+            this.maskFirstZeroText = this.rm.GetString("String7");
+            this.maskLoopbackText = this.rm.GetString("String8");
+            this.maskBroadcastText = this.rm.GetString("String9");
+            this.gatewayZeroText = this.rm.GetString("String10");
+            this.gatewayFirstZeroText = this.rm.GetString("String11");
+            this.gatewayLoopbackText = this.rm.GetString("String12");
+            this.gatewayBroadcastText = this.rm.GetString("String13");
             this.InitializeComponent();
             base.DoubleBuffered = true;
             // The password starts masked, and checkBox_pswd toggles the masking.
@@ -294,24 +294,24 @@ namespace MINENEX.Tools.NetParamsModify
         {
             if ("0.0.0.0" == this.ipCtrl_ipv4_addr.IPv4)
             {
-                MyMessageBox.ShowDialog(this.string2, this.string1);
+                MyMessageBox.ShowDialog(this.addressZeroText, this.promptCaption);
                 this.ipCtrl_ipv4_addr.Select();
             }
             else if (0 == this.ipCtrl_ipv4_addr.IPv4Field1)
             {
-                MyMessageBox.ShowDialog(this.string3, this.string1);
+                MyMessageBox.ShowDialog(this.addressFirstZeroText, this.promptCaption);
                 this.ipCtrl_ipv4_addr.IPv4 = "";
                 this.ipCtrl_ipv4_addr.Select();
             }
             else if (0x7f == this.ipCtrl_ipv4_addr.IPv4Field1)
             {
-                MyMessageBox.ShowDialog(this.string4, this.string1);
+                MyMessageBox.ShowDialog(this.addressLoopbackText, this.promptCaption);
                 this.ipCtrl_ipv4_addr.IPv4 = "";
                 this.ipCtrl_ipv4_addr.Select();
             }
             else if ("255.255.255.255" == this.ipCtrl_ipv4_addr.IPv4)
             {
-                MyMessageBox.ShowDialog(this.string5, this.string1);
+                MyMessageBox.ShowDialog(this.addressBroadcastText, this.promptCaption);
                 this.ipCtrl_ipv4_addr.IPv4 = "";
                 this.ipCtrl_ipv4_addr.Select();
             }
@@ -324,24 +324,24 @@ namespace MINENEX.Tools.NetParamsModify
         {
             if ("0.0.0.0" == this.ipCtrl_ipv4_default_gateway.IPv4)
             {
-                MyMessageBox.ShowDialog(this.string10, this.string1);
+                MyMessageBox.ShowDialog(this.gatewayZeroText, this.promptCaption);
                 this.ipCtrl_ipv4_default_gateway.Select();
             }
             else if (0 == this.ipCtrl_ipv4_default_gateway.IPv4Field1)
             {
-                MyMessageBox.ShowDialog(this.string11, this.string1);
+                MyMessageBox.ShowDialog(this.gatewayFirstZeroText, this.promptCaption);
                 this.ipCtrl_ipv4_default_gateway.IPv4 = "";
                 this.ipCtrl_ipv4_default_gateway.Select();
             }
             else if (0x7f == this.ipCtrl_ipv4_default_gateway.IPv4Field1)
             {
-                MyMessageBox.ShowDialog(this.string12, this.string1);
+                MyMessageBox.ShowDialog(this.gatewayLoopbackText, this.promptCaption);
                 this.ipCtrl_ipv4_default_gateway.IPv4 = "";
                 this.ipCtrl_ipv4_default_gateway.Select();
             }
             else if ("255.255.255.255" == this.ipCtrl_ipv4_default_gateway.IPv4)
             {
-                MyMessageBox.ShowDialog(this.string13, this.string1);
+                MyMessageBox.ShowDialog(this.gatewayBroadcastText, this.promptCaption);
                 this.ipCtrl_ipv4_default_gateway.IPv4 = "";
                 this.ipCtrl_ipv4_default_gateway.Select();
             }
@@ -351,24 +351,24 @@ namespace MINENEX.Tools.NetParamsModify
         {
             if ("0.0.0.0" == this.ipCtrl_ipv4_submask.IPv4)
             {
-                MyMessageBox.ShowDialog(this.string6, this.string1);
+                MyMessageBox.ShowDialog(this.maskZeroText, this.promptCaption);
                 this.ipCtrl_ipv4_submask.Select();
             }
             else if (0 == this.ipCtrl_ipv4_submask.IPv4Field1)
             {
-                MyMessageBox.ShowDialog(this.string7, this.string1);
+                MyMessageBox.ShowDialog(this.maskFirstZeroText, this.promptCaption);
                 this.ipCtrl_ipv4_submask.IPv4 = "";
                 this.ipCtrl_ipv4_submask.Select();
             }
             else if (0x7f == this.ipCtrl_ipv4_submask.IPv4Field1)
             {
-                MyMessageBox.ShowDialog(this.string8, this.string1);
+                MyMessageBox.ShowDialog(this.maskLoopbackText, this.promptCaption);
                 this.ipCtrl_ipv4_submask.IPv4 = "";
                 this.ipCtrl_ipv4_submask.Select();
             }
             else if ("255.255.255.255" == this.ipCtrl_ipv4_submask.IPv4)
             {
-                MyMessageBox.ShowDialog(this.string9, this.string1);
+                MyMessageBox.ShowDialog(this.maskBroadcastText, this.promptCaption);
                 this.ipCtrl_ipv4_submask.IPv4 = "";
                 this.ipCtrl_ipv4_submask.Select();
             }

@@ -22,9 +22,9 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         private System.Windows.Forms.ToolTip toolTip_info;
         private System.Windows.Forms.Label label_company;
         private System.Resources.ResourceManager rm;
-        private string string2;
-        private string string3;
-        private string string4;
+        private string readingConfigText;
+        private string initNetworkText;
+        private string openingMainWindowText;
         private IMainWindow _mainWindow;
         protected override void Dispose(bool disposing)
         {
@@ -148,9 +148,9 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
             label_company.MouseEnter += event_ctrl_MouseEnter;
             label_company.MouseLeave += event_ctrl_MouseLeave;
 
-            string2 = rm.GetString("String2");
-            string3 = rm.GetString("String3");
-            string4 = rm.GetString("String4");
+            readingConfigText = rm.GetString("String2");
+            initNetworkText = rm.GetString("String3");
+            openingMainWindowText = rm.GetString("String4");
 
             toolTip_info.SetToolTip(pictureBox_close, rm.GetString("String1"));
             pictureBox_close.Click += event_this_close;
@@ -190,11 +190,11 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         private void loadThreadFunc(object param)
         {
             Thread.Sleep(100);
-            InvokeShowLoadInfo(string2);
+            InvokeShowLoadInfo(readingConfigText);
             Thread.Sleep(200);
-            InvokeShowLoadInfo(string3);
+            InvokeShowLoadInfo(initNetworkText);
             Thread.Sleep(500);
-            InvokeShowLoadInfo(string4);
+            InvokeShowLoadInfo(openingMainWindowText);
             Thread.Sleep(300);
             InvokeCloseWindow(true);
         }

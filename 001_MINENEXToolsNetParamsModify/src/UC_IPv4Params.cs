@@ -84,34 +84,29 @@ namespace MINENEX.Tools.NetParamsModify
 
         public bool CheckIPMaskGateway()
         {
-            bool flag;
-            string str = this.ipCtrl_ipv4_submask.IPv4;
-            string str2 = this.ipCtrl_ipv4_default_gateway.IPv4;
-            string str3 = this.ipCtrl_ipv4_addr.IPv4;
-            char[] separator = new char[] { '.' };
-            string[] strArray = str.Split(separator);
-            separator = new char[] { '.' };
-            string[] strArray2 = str2.Split(separator);
-            separator = new char[] { '.' };
-            string[] strArray3 = str3.Split(separator);
+            string mask = this.ipCtrl_ipv4_submask.IPv4;
+            string gateway = this.ipCtrl_ipv4_default_gateway.IPv4;
+            string address = this.ipCtrl_ipv4_addr.IPv4;
+            string[] maskOctets = mask.Split('.');
+            string[] gatewayOctets = gateway.Split('.');
+            string[] addressOctets = address.Split('.');
             try
             {
                 // The loop runs over the mask's octets. A non-numeric octet, or an address or
                 // gateway with fewer parts, throws, and the catch turns that into false.
-                for (int i = 0; i < strArray.Length; i++)
+                for (int i = 0; i < maskOctets.Length; i++)
                 {
-                    if ((int.Parse(strArray2[i]) & int.Parse(strArray[i])) != (int.Parse(strArray3[i]) & int.Parse(strArray[i])))
+                    if ((int.Parse(gatewayOctets[i]) & int.Parse(maskOctets[i])) != (int.Parse(addressOctets[i]) & int.Parse(maskOctets[i])))
                     {
                         return false;
                     }
                 }
-                flag = true;
+                return true;
             }
             catch
             {
-                flag = false;
+                return false;
             }
-            return flag;
         }
 
         /// <summary>
@@ -137,23 +132,23 @@ namespace MINENEX.Tools.NetParamsModify
         /// </summary>
         public bool CheckPing()
         {
-            Device tag = this.Tag as Device;
-            if (null == tag)
+            Device device = this.Tag as Device;
+            if (null == device)
             {
                 return false;
             }
             string ipv4 = this.ipCtrl_ipv4_addr.IPv4;
-            if (ipv4 == tag._Ipv4)
+            if (ipv4 == device._Ipv4)
             {
                 return true;
             }
             // Blocks the calling thread for up to 1000 ms (0x3e8) while waiting for a reply.
-            IPStatus success;
+            IPStatus status;
             using (Ping ping = new Ping())
             {
-                success = ping.Send(ipv4, 0x3e8).Status;
+                status = ping.Send(ipv4, 0x3e8).Status;
             }
-            return (IPStatus.Success != success);
+            return (IPStatus.Success != status);
         }
 
         private void checkBox_pswd_CheckedChanged(object sender, EventArgs e)

@@ -113,7 +113,7 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
             WinAPI.ReleaseCapture();
             // Sends WM_SYSCOMMAND (0x0112) with a move command. SendMessage blocks until the drag
             // ends, so the hand cursor shows only while dragging.
-            WinAPI.SendMessage(this.Handle, 0x0112, 0xF012, 0);
+            WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, WinAPI.SC_MOVE + WinAPI.HTCAPTION, 0);
             this.Cursor = Cursors.Default; 
         }
         private void event_this_minimum(object sender, EventArgs e)

@@ -194,7 +194,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows {
 			// call returns only after the drag ends, so the cursor is reset afterwards.
 			WinAPI.ReleaseCapture();
 			// WM_SYSCOMMAND with SC_MOVE plus HTCAPTION, the same as pressing on a native caption.
-			WinAPI.SendMessage(this.Handle, 0x0112, 0xF012, 0);
+			WinAPI.SendMessage(this.Handle, WinAPI.WM_SYSCOMMAND, WinAPI.SC_MOVE + WinAPI.HTCAPTION, 0);
 			this.Cursor = Cursors.Default;
 		}
 		//========================================================================

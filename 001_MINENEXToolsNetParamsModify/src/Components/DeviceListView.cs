@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Data;
 using Microsoft.Win32;
 using TordeRix.Delegate;
+using MINENEX.LIB.NetLibrary;
 using MINENEX.Tools.NetParamsModify.IWindows;
 using TordeRix;
 
@@ -870,7 +871,7 @@ namespace MINENEX.Tools.NetParamsModify.Components
                 }
 
                 // Activation only applies to protocol type 1; other devices show "/".
-                string activeStr = device._SearchProtocolType == 1 ? (device._Activated ? string_actived : string_deactiv) : "/";
+                string activeStr = device._SearchProtocolType == NetClient.NET_SEARCH_PROTOCOL_TYPE.PT_DAHUA ? (device._Activated ? string_actived : string_deactiv) : "/";
 
                 item.SubItems.Add(activeStr);
 
@@ -921,7 +922,7 @@ namespace MINENEX.Tools.NetParamsModify.Components
 
 
                 // Colour is applied before the row is added, so it is set on the detached item.
-                Color tmpColor = device._SearchProtocolType == 1 ? _enableColor : _disableColor;
+                Color tmpColor = device._SearchProtocolType == NetClient.NET_SEARCH_PROTOCOL_TYPE.PT_DAHUA ? _enableColor : _disableColor;
                 SetBackColorByLine(item, tmpColor);
 
                 // Tag links the row to its Device; the context menu and click handlers read it

@@ -188,11 +188,11 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
             }
             else
             {
-                foreach (IPAddress address2 in hostAddresses)
+                foreach (IPAddress address in hostAddresses)
                 {
-                    if (!Regex.Match(address2.ToString(), @"\d+\.\d+\.\d+\.\d+").Success)
+                    if (!Regex.Match(address.ToString(), @"\d+\.\d+\.\d+\.\d+").Success)
                     {
-                        this.comboBox_ip.Items.Add(address2.ToString());
+                        this.comboBox_ip.Items.Add(address.ToString());
                     }
                 }
                 this.comboBox_ip.SelectedIndex = -1;

@@ -1273,51 +1273,51 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             }
             if (IntPtr.Zero != pDevNetr)
             {
-                STU_DEVICE_SEARCH_INFO veriMat
+                STU_DEVICE_SEARCH_INFO searchInfo
                 = (STU_DEVICE_SEARCH_INFO)Marshal.PtrToStructure(pDevNetr, typeof(STU_DEVICE_SEARCH_INFO));
                 // A record whose current card index falls outside the card array is rejected
                 // before the array is indexed.
-                if (null == veriMat.stuNetCardArr
-                    || 0 > veriMat.nCurNetCardIndex
-                    || veriMat.stuNetCardArr.Length <= veriMat.nCurNetCardIndex)
+                if (null == searchInfo.stuNetCardArr
+                    || 0 > searchInfo.nCurNetCardIndex
+                    || searchInfo.stuNetCardArr.Length <= searchInfo.nCurNetCardIndex)
                 {
                     return;
                 }
-                STU_SEARCH_NETCARD curNetCard = veriMat.stuNetCardArr[veriMat.nCurNetCardIndex];
+                STU_SEARCH_NETCARD curNetCard = searchInfo.stuNetCardArr[searchInfo.nCurNetCardIndex];
                 string szIpv4 = new string(curNetCard.IPv4_Address).TrimEnd('\0');
 
                 if (!Regex.Match(szIpv4, @"\d+\.\d+\.\d+\.\d+").Success)
                 {
                     return;
                 }
-                string szDevType = new string(veriMat.szDeviceClass).TrimEnd('\0');
-                string szDevDesc = new string(veriMat.szDeviceType).TrimEnd('\0');
+                string szDevType = new string(searchInfo.szDeviceClass).TrimEnd('\0');
+                string szDevDesc = new string(searchInfo.szDeviceType).TrimEnd('\0');
                 string szIpvs = new string(curNetCard.IPv4_SubnetMask).TrimEnd('\0');
                 string szGateway = new string(curNetCard.IPv4_DefaultGateway).TrimEnd('\0');
 
-                string szMac = new string(veriMat.szMac).TrimEnd('\0');
-                string szSN = new string(veriMat.szSerialNumber).TrimEnd('\0');
-                string szSwVer = new string(veriMat.szSoftVersion).TrimEnd('\0');
-                string szNetcard = new string(veriMat.szDefaultNetCard).TrimEnd('\0');
+                string szMac = new string(searchInfo.szMac).TrimEnd('\0');
+                string szSN = new string(searchInfo.szSerialNumber).TrimEnd('\0');
+                string szSwVer = new string(searchInfo.szSoftVersion).TrimEnd('\0');
+                string szNetcard = new string(searchInfo.szDefaultNetCard).TrimEnd('\0');
                 bool bDhcpEnable = false;
                 string szEthname = "";
-                if (0 <= veriMat.nCurNetCardIndex
-                && 8 > veriMat.nCurNetCardIndex)
+                if (0 <= searchInfo.nCurNetCardIndex
+                && 8 > searchInfo.nCurNetCardIndex)
                 {
-                    szEthname = new string(veriMat.stuNetCardArr[veriMat.nCurNetCardIndex].szName).TrimEnd('\0');
-                    bDhcpEnable = veriMat.stuNetCardArr[veriMat.nCurNetCardIndex].IPv4_DhcpEnable;
+                    szEthname = new string(searchInfo.stuNetCardArr[searchInfo.nCurNetCardIndex].szName).TrimEnd('\0');
+                    bDhcpEnable = searchInfo.stuNetCardArr[searchInfo.nCurNetCardIndex].IPv4_DhcpEnable;
                 }
                 Device device = new Device(EM_DEVICE_TYPE.ALDevice, szIpv4, szMac);
-                device._SearchProtocolType = veriMat.nProtocolType;
-                device._Activated = veriMat.bActivated;
+                device._SearchProtocolType = searchInfo.nProtocolType;
+                device._Activated = searchInfo.bActivated;
                 device._DeviceType = szDevType;
                 device._Desc = szDevDesc;
                 device._Ipv4 = szIpv4;
                 device._MAC = szMac;
                 device._SN = szSN;
                 device._SoftwareVersion = szSwVer;
-                device._DtsPort = veriMat.nDtsPort;
-                device._HttpPort = veriMat.nHttpPort;
+                device._DtsPort = searchInfo.nDtsPort;
+                device._HttpPort = searchInfo.nHttpPort;
                 device._IPv4SubMask = szIpvs;
                 device._IPv4Gateway = szGateway;
                 device._DhcpEnable = bDhcpEnable;
@@ -1334,45 +1334,45 @@ namespace MINENEX.Tools.NetParamsModify.Windows
         {
             if (IntPtr.Zero != pDevNetr)
             {
-                STU_DEVICE_SEARCH_INFO veriMat
+                STU_DEVICE_SEARCH_INFO searchInfo
                 = (STU_DEVICE_SEARCH_INFO)Marshal.PtrToStructure(pDevNetr, typeof(STU_DEVICE_SEARCH_INFO));
-                if (null == veriMat.stuNetCardArr
-                    || 0 > veriMat.nCurNetCardIndex
-                    || veriMat.stuNetCardArr.Length <= veriMat.nCurNetCardIndex)
+                if (null == searchInfo.stuNetCardArr
+                    || 0 > searchInfo.nCurNetCardIndex
+                    || searchInfo.stuNetCardArr.Length <= searchInfo.nCurNetCardIndex)
                 {
                     return;
                 }
-                STU_SEARCH_NETCARD curNetCard = veriMat.stuNetCardArr[veriMat.nCurNetCardIndex];
+                STU_SEARCH_NETCARD curNetCard = searchInfo.stuNetCardArr[searchInfo.nCurNetCardIndex];
                 string szIpv4 = new string(curNetCard.IPv4_Address).TrimEnd('\0');
 
                 if (!Regex.Match(szIpv4, @"\d+\.\d+\.\d+\.\d+").Success)
                 {
                     return;
                 }
-                string szDevType = new string(veriMat.szDeviceClass).TrimEnd('\0');
-                string szDevDesc = new string(veriMat.szDeviceType).TrimEnd('\0');
+                string szDevType = new string(searchInfo.szDeviceClass).TrimEnd('\0');
+                string szDevDesc = new string(searchInfo.szDeviceType).TrimEnd('\0');
                 string szIpvs = new string(curNetCard.IPv4_SubnetMask).TrimEnd('\0');
                 string szGateway = new string(curNetCard.IPv4_DefaultGateway).TrimEnd('\0');
 
-                string szMac = new string(veriMat.szMac).TrimEnd('\0');
-                string szSN = new string(veriMat.szSerialNumber).TrimEnd('\0');
-                string szSwVer = new string(veriMat.szSoftVersion).TrimEnd('\0');
-                string szNetcard = new string(veriMat.szDefaultNetCard).TrimEnd('\0');
+                string szMac = new string(searchInfo.szMac).TrimEnd('\0');
+                string szSN = new string(searchInfo.szSerialNumber).TrimEnd('\0');
+                string szSwVer = new string(searchInfo.szSoftVersion).TrimEnd('\0');
+                string szNetcard = new string(searchInfo.szDefaultNetCard).TrimEnd('\0');
 
-                int dtsPort = veriMat.nDtsPort;
-                int httpPort = veriMat.nHttpPort;
+                int dtsPort = searchInfo.nDtsPort;
+                int httpPort = searchInfo.nHttpPort;
 
                 bool bDhcpEnable = false;
                 string szEthname = "";
-                if (0 <= veriMat.nCurNetCardIndex
-                && 8 > veriMat.nCurNetCardIndex)
+                if (0 <= searchInfo.nCurNetCardIndex
+                && 8 > searchInfo.nCurNetCardIndex)
                 {
-                    szEthname = new string(veriMat.stuNetCardArr[veriMat.nCurNetCardIndex].szName).TrimEnd('\0');
-                    bDhcpEnable = veriMat.stuNetCardArr[veriMat.nCurNetCardIndex].IPv4_DhcpEnable;
+                    szEthname = new string(searchInfo.stuNetCardArr[searchInfo.nCurNetCardIndex].szName).TrimEnd('\0');
+                    bDhcpEnable = searchInfo.stuNetCardArr[searchInfo.nCurNetCardIndex].IPv4_DhcpEnable;
                 }
                 Device device = new Device(EM_DEVICE_TYPE.ALDevice, szIpv4, szMac);
-                device._SearchProtocolType = veriMat.nProtocolType;
-                device._Activated = veriMat.bActivated;
+                device._SearchProtocolType = searchInfo.nProtocolType;
+                device._Activated = searchInfo.bActivated;
                 device._DeviceType = szDevType;
                 device._Desc = szDevDesc;
                 device._Ipv4 = szIpv4;

@@ -1298,7 +1298,6 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 string szMac = new string(searchInfo.szMac).TrimEnd('\0');
                 string szSN = new string(searchInfo.szSerialNumber).TrimEnd('\0');
                 string szSwVer = new string(searchInfo.szSoftVersion).TrimEnd('\0');
-                string szNetcard = new string(searchInfo.szDefaultNetCard).TrimEnd('\0');
                 bool bDhcpEnable = false;
                 string szEthname = "";
                 if (0 <= searchInfo.nCurNetCardIndex
@@ -1357,10 +1356,6 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 string szMac = new string(searchInfo.szMac).TrimEnd('\0');
                 string szSN = new string(searchInfo.szSerialNumber).TrimEnd('\0');
                 string szSwVer = new string(searchInfo.szSoftVersion).TrimEnd('\0');
-                string szNetcard = new string(searchInfo.szDefaultNetCard).TrimEnd('\0');
-
-                int dtsPort = searchInfo.nDtsPort;
-                int httpPort = searchInfo.nHttpPort;
 
                 bool bDhcpEnable = false;
                 string szEthname = "";
@@ -1383,8 +1378,8 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 device._IPv4Gateway = szGateway;
                 device._DhcpEnable = bDhcpEnable;
                 device._NetcardEthname = szEthname;
-                device._DtsPort = dtsPort;
-                device._HttpPort = httpPort;
+                device._DtsPort = searchInfo.nDtsPort;
+                device._HttpPort = searchInfo.nHttpPort;
                 AddDevice(device);
             }
         }

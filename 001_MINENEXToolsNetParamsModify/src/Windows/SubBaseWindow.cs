@@ -169,10 +169,9 @@ namespace MINENEX.Tools.NetParamsModify.Windows
 
             lock (_device_lock)
             {
-                EM_DEVICE_TYPE type = EM_DEVICE_TYPE.ALDevice;
                 // This overwrites whatever type the caller set, so a later FindDevice must pass
                 // ALDevice to match this entry.
-                device._Type = type;
+                device._Type = EM_DEVICE_TYPE.ALDevice;
                 _devices.Add(device);
             }
         }

@@ -204,19 +204,19 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             lock (_device_lock)
             {
                 _selectedDevices.Clear();
-                for (int civ = 0;
-                    civ < this.deviceListView.Items.Count;
-                    ++civ)
+                for (int index = 0;
+                    index < this.deviceListView.Items.Count;
+                    ++index)
                 {
-                    ListViewItem iv = this.deviceListView.Items[civ];
-                    if (!iv.Checked)
+                    ListViewItem item = this.deviceListView.Items[index];
+                    if (!item.Checked)
                     {
                         continue;
                     }
-                    Device device = this.deviceListView.Items[civ].Tag as Device;
+                    Device device = this.deviceListView.Items[index].Tag as Device;
                     if (null == device)
                     {
-                        iv.Checked = false;
+                        item.Checked = false;
                         continue;
                     }
                     _selectedDevices.Add(device);
@@ -225,9 +225,9 @@ namespace MINENEX.Tools.NetParamsModify.Windows
         }
         private void SetAllDeviceUnSelected()
         {
-            foreach (ListViewItem iv in this.deviceListView.Items)
+            foreach (ListViewItem item in this.deviceListView.Items)
             {
-                iv.Checked = false;
+                item.Checked = false;
             }
         }
 
@@ -1032,11 +1032,11 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                 modify.szMac, device._MAC.Length);
             // One user name from the shared text box is used for every device, while the password
             // comes from each panel.
-            string um = NM_UserName;
+            string userName = NM_UserName;
             modify.szUser = new char[64];
             Array.Clear(modify.szUser, 0, 64);
-            Array.Copy(Encoding.Default.GetBytes(um),
-                modify.szUser, um.Length);
+            Array.Copy(Encoding.Default.GetBytes(userName),
+                modify.szUser, userName.Length);
 
             string pwd = ipv4Params.Password;
             modify.szPassword = new char[64];

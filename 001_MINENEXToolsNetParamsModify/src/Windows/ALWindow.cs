@@ -231,7 +231,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
             }
         }
 
-        public bool ActivateDeivce(Device device)
+        public bool ActivateDevice(Device device)
         {
             STU_DEVICE_ACTIVATE_INFO stuInfo = new STU_DEVICE_ACTIVATE_INFO();
             stuInfo.dwSize = (UInt32)Marshal.SizeOf(typeof(STU_DEVICE_ACTIVATE_INFO));
@@ -874,7 +874,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                     continue;
                 }
 
-                if (!ActivateDeivce(device))
+                if (!ActivateDevice(device))
                 {
                     szInfo = string.Format(activateFailedFormat, device._Ipv4, device._MAC);
                     AddInfo(szInfo);

@@ -10,9 +10,9 @@ using MINENEX.Tools.NetParamsModify;
 using MINENEX.Tools.NetParamsModify.Dialogs;
 using MINENEX.Window.Control;
 using Xunit;
-using static JobTests;
+using static FeatureTests;
 
-/// <summary>任务所依赖的规则与出错分支：激活密码、网络参数页的检查、单播地址段</summary>
+/// <summary>各功能所依赖的规则与出错分支：激活密码、网络参数页的检查、单播地址段</summary>
 public class RuleTests
 {
     [Fact]

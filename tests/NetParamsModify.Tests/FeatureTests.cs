@@ -11,8 +11,8 @@ using MINENEX.Window.Control;
 using MINENEX.Window.UI.Docking;
 using Xunit;
 
-/// <summary>issue 7 的每个任务一个测试，全部经 Program 启动的主窗口与设备窗口，像用户那样操作</summary>
-public class JobTests
+/// <summary>每项功能一个测试，全部经 Program 启动的主窗口与设备窗口，像用户那样操作</summary>
+public class FeatureTests
 {
     public static string R(string key, params object[] args) => string.Format(new ResourceManager(typeof(ALWindow)).GetString(key), args);
 
@@ -31,7 +31,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job01_SplashCloseAsksWhetherToExit()
+    public void SplashCloseAsksWhetherToExit()
     {
         using (var app = new App(wait: false))
         {
@@ -43,7 +43,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_BroadcastSearchFromStatusMenuContextMenuAndTimer()
+    public void BroadcastSearchFromStatusMenuContextMenuAndTimer()
     {
         using (var app = new App())
         {
@@ -64,7 +64,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_UnicastSearchOfOneAddressAndOfARange()
+    public void UnicastSearchOfOneAddressAndOfARange()
     {
         using (var app = new App())
         {
@@ -93,7 +93,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_ActivatesCheckedInactiveDevicesAndSkipsOthers()
+    public void ActivatesCheckedInactiveDevicesAndSkipsOthers()
     {
         using (var app = new App())
         {
@@ -111,7 +111,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_OptionsCapTheNextSearchAndPassTheLocalAddress()
+    public void OptionsCapTheNextSearchAndPassTheLocalAddress()
     {
         using (var app = new App())
         {
@@ -136,7 +136,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_AboutShowsVersionAndDate()
+    public void AboutShowsVersionAndDate()
     {
         using (var app = new App())
         {
@@ -150,7 +150,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_HelpOpensTheManualBesideTheProgram()
+    public void HelpOpensTheManualBesideTheProgram()
     {
         // 程序在 Application.StartupPath 找手册；测试进程里那是 xunit 运行器的目录，故临时把随程序输出的手册放过去
         const string name = "设备网络参数修改工具操作手册.docx";
@@ -174,7 +174,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09And10_PingTestAndAccessWebOfARow()
+    public void PingTestAndAccessWebOfARow()
     {
         using (var app = new App())
         {
@@ -186,7 +186,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_SelectAllDeselectClearLogAndList()
+    public void SelectAllDeselectClearLogAndList()
     {
         using (var app = new App())
         {
@@ -204,7 +204,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_ClosingAsksNoKeepsYesCloses()
+    public void ClosingAsksNoKeepsYesCloses()
     {
         using (var app = new App())
         {
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_NetworkTabModifiesEachCheckedDevice()
+    public void NetworkTabModifiesEachCheckedDevice()
     {
         using (var app = new App())
         {
@@ -256,7 +256,7 @@ public class JobTests
 
     /// <summary>地址检查的消息之后，焦点回到网关框的第一段；改正后的网关通过并写入设备</summary>
     [Fact]
-    public void Job05_AfterTheGatewayMessageTheBoxTakesTheFocusAndTheCorrectionPasses()
+    public void AfterTheGatewayMessageTheBoxTakesTheFocusAndTheCorrectionPasses()
     {
         using (var app = new App())
         {

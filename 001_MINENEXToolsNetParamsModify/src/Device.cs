@@ -30,7 +30,7 @@ namespace MINENEX.Tools.NetParamsModify
 
         private string _ipv4 = string.Empty;
         private string _submask = string.Empty;
-        private string _defalutGateway = string.Empty;
+        private string _defaultGateway = string.Empty;
 
         private string _ipv6 = string.Empty;
 
@@ -168,8 +168,8 @@ namespace MINENEX.Tools.NetParamsModify
 
         public string _IPv4Gateway
         {
-            get { return _defalutGateway; }
-            set { _defalutGateway = value; }
+            get { return _defaultGateway; }
+            set { _defaultGateway = value; }
         }
 
         public bool _DhcpEnable
@@ -196,11 +196,11 @@ namespace MINENEX.Tools.NetParamsModify
 
 
         private EM_UPGRADE_STATUS _upgrade_status = EM_UPGRADE_STATUS.Prepare;
-        private ISubWindow _releated_subwindow = null;
+        private ISubWindow _related_subwindow = null;
         public ISubWindow _RelatedSubWindow
         {
-            get { return _releated_subwindow; }
-            set { _releated_subwindow = value; }
+            get { return _related_subwindow; }
+            set { _related_subwindow = value; }
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace MINENEX.Tools.NetParamsModify
 
                 // The related sub-window must be a Form or null, otherwise this cast throws.
                 MyMessageBox.Show(
-                    (Form)_releated_subwindow,
+                    (Form)_related_subwindow,
                     string.Format(string_PingFailed, _ipv4),
                     title,
                     MsgButton.OK,
@@ -264,7 +264,7 @@ namespace MINENEX.Tools.NetParamsModify
                 }
 
                 MyMessageBox.Show(
-                    (Form)_releated_subwindow,
+                    (Form)_related_subwindow,
                     string.Format(string_PingSuccess, _ipv4),
                     title,
                     MsgButton.OK,

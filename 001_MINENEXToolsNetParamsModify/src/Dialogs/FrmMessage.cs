@@ -188,7 +188,7 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         /// Centres on the owner when there is one, else on the primary screen's working area. Owner
         /// is only known once shown, hence this runs at Load.
         /// </summary>
-        private void SetPostion()
+        private void SetPosition()
         {
             if (Owner == null)
             {
@@ -213,9 +213,9 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
         {
             //数据初始化
             SetIcon();
-            // SetPostion runs last because it centres using the size already fixed.
+            // SetPosition runs last because it centres using the size already fixed.
             SetButton();
-            SetPostion();
+            SetPosition();
         }
 
         private void event_this_load(object sender, EventArgs e)

@@ -114,19 +114,10 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
             manager.ApplyResources(this.label1, "label1");
             this.label1.Name = "label1";
             manager.ApplyResources(this.numericUpDown_maxip, "numericUpDown_maxip");
-            NumericUpDown down = this.numericUpDown_maxip;
-            int[] bits = new int[4];
-            bits[0] = 0x3e8;
-            down.Maximum = new decimal(bits);
-            NumericUpDown down2 = this.numericUpDown_maxip;
-            int[] numArray2 = new int[4];
-            numArray2[0] = 1;
-            down2.Minimum = new decimal(numArray2);
+            this.numericUpDown_maxip.Maximum = new decimal(new int[] { 0x3e8, 0, 0, 0 });
+            this.numericUpDown_maxip.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.numericUpDown_maxip.Name = "numericUpDown_maxip";
-            NumericUpDown down3 = this.numericUpDown_maxip;
-            int[] numArray3 = new int[4];
-            numArray3[0] = 200;
-            down3.Value = new decimal(numArray3);
+            this.numericUpDown_maxip.Value = new decimal(new int[] { 200, 0, 0, 0 });
             manager.ApplyResources(this.label_maxip, "label_maxip");
             this.label_maxip.Name = "label_maxip";
             manager.ApplyResources(this.button_ok, "button_ok");
@@ -197,11 +188,11 @@ namespace MINENEX.Tools.NetParamsModify.Dialogs
             }
             else
             {
-                foreach (IPAddress address2 in hostAddresses)
+                foreach (IPAddress address in hostAddresses)
                 {
-                    if (!Regex.Match(address2.ToString(), @"\d+\.\d+\.\d+\.\d+").Success)
+                    if (!Regex.Match(address.ToString(), @"\d+\.\d+\.\d+\.\d+").Success)
                     {
-                        this.comboBox_ip.Items.Add(address2.ToString());
+                        this.comboBox_ip.Items.Add(address.ToString());
                     }
                 }
                 this.comboBox_ip.SelectedIndex = -1;

@@ -350,7 +350,7 @@ namespace MINENEX.Window.Forms
         /// <summary>
         /// 设置窗体位置
         /// </summary>
-        private void SetPostion()
+        private void SetPosition()
         {
             // Manual replaces the designer's CenterParent. Without an owner the form is centred on
             // the primary screen's working area size. With an owner it is centred on the owner's
@@ -386,7 +386,7 @@ namespace MINENEX.Window.Forms
             SetLabel();
             SetIcon();
             SetButton();
-            SetPostion();
+            SetPosition();
         }
         private void event_this_load(object sender, EventArgs e)
         {

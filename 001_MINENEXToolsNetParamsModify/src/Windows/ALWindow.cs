@@ -213,7 +213,7 @@ namespace MINENEX.Tools.NetParamsModify.Windows
                     {
                         continue;
                     }
-                    Device device = this.deviceListView.Items[index].Tag as Device;
+                    Device device = item.Tag as Device;
                     if (null == device)
                     {
                         item.Checked = false;
